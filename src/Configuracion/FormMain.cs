@@ -252,7 +252,7 @@ namespace Configuracion
             dlgHome.UpdateConnectionInformation();
 
             slave_id = Modbus.connection.slave_id;
-            if (Modbus.connection.connection_type == ModbusInterface.ConnectionType.RS485_CONNECTION && Modbus.connection.serial_port == "")
+            if (Modbus.connection.connection_type == ModbusInterface.ConnectionType.SERIAL_CONNECTION && Modbus.connection.serial_port == "")
             {
                 MessageBox.Show(Properties.Resources.FormMain_select_port, Properties.Resources.Global_attention, MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return;
@@ -1761,7 +1761,7 @@ namespace Configuracion
             ModbusWriteIO();
             ModbusWriteSMS();
 
-            if (Modbus.connection.connection_type == ModbusInterface.ConnectionType.RS485_CONNECTION)
+            if (Modbus.connection.connection_type == ModbusInterface.ConnectionType.SERIAL_CONNECTION)
             {
                 ModbusWriteBT();
                 ModbusWriteWifiAP();
@@ -2233,7 +2233,7 @@ namespace Configuracion
 
             if (online)
             {
-                if (Modbus.connection.connection_type == ModbusInterface.ConnectionType.RS485_CONNECTION)
+                if (Modbus.connection.connection_type == ModbusInterface.ConnectionType.SERIAL_CONNECTION)
                 {
                     strip_port.Text = Modbus.connection.serial_port + " : " + Modbus.connection.baud_rate;
                 }

@@ -1,6 +1,6 @@
 namespace Configuracion
 {
-    public class Configuration
+    public partial class Configuration
     {
         /// <summary>
         /// Every section starts non-null, so a fresh configuration can be edited without null

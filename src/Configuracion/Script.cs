@@ -68,7 +68,7 @@ namespace Configuracion
             text_code.Styles[Style.Cpp.Operator].ForeColor = Color.Black;
             text_code.Styles[Style.Cpp.Preprocessor].ForeColor = Color.Black;
 
-            text_code.Lexer = Lexer.Cpp;
+            text_code.Lexer = ScintillaNET.Lexer.Cpp;
             // These image indices match the "?n" suffixes used in GetAutocompleteList.
             text_code.RegisterRgbaImage(0, Properties.Resources.vartype);
             text_code.RegisterRgbaImage(1, Properties.Resources.genvar);

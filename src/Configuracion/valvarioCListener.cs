@@ -13,7 +13,7 @@ using Newtonsoft.Json;
 namespace Configuracion
 {
     [Serializable]
-    public class Instruction
+    public partial class Instruction
     {
         public byte byte0;
         public byte byte1;
@@ -368,7 +368,7 @@ namespace Configuracion
         }
     }
 
-    public class Function
+    public partial class Function
     {
         public string name;
         public string tooltip;
