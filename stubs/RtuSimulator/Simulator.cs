@@ -110,7 +110,7 @@ namespace RtuSimulator
             return data;
         }
 
-        public static string Decode(ushort[] data, int start, int count)
+        static string Decode(ushort[] data, int start, int count)
         {
             StringBuilder text = new StringBuilder();
             for (int i = 0; i < count * 2; i++)
