@@ -1,9 +1,10 @@
 using System;
+using System.ComponentModel;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
-using Configuracion;
+using ModbusInterface;
 using RtuSimulator;
 using Xunit;
 
@@ -15,8 +16,9 @@ namespace Configuracion.Tests
     /// </summary>
     public sealed class App : IDisposable
     {
-        public const int TcpPort = 15020, HttpPort = 18080, BlePort = 15024;
-        public const string MqttTopic = "tests/rtu";
+        static readonly int Base = int.Parse(Environment.GetEnvironmentVariable("TEST_PORT_BASE") ?? "15000");
+        public static readonly int TcpPort = Base + 20, HttpPort = Base + 80, BlePort = Base + 24;
+        public static readonly string MqttTopic = "tests/rtu" + Base;
         public FormMain Form;
         public Simulator Sim;
         readonly Thread ui;
@@ -49,6 +51,38 @@ namespace Configuracion.Tests
 
         /// <summary>Clicks a button of the main window or of a screen, as the user does.</summary>
         public void Click(object owner, string button) => Ui(() => Get<Button>(owner, button).PerformClick());
+
+        public static BackgroundWorker Worker =>
+            (BackgroundWorker)typeof(FormMain).GetField("connection_worker", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+
+        /// <summary>Fills Home's tab of the given link and presses Connect, then waits until the program is online.</summary>
+        public void Connect(ConnectionType type, Action<Home> fill)
+        {
+            Ui(() =>
+            {
+                Get<TabControl>(Form.dlgHome, "tabConexion").SelectedIndex = (int)type;
+                fill(Form.dlgHome);
+            });
+            Click(Form, "tool_connect");
+            WaitFor(() => FormMain.is_connected, 30000, "the connection");
+        }
+
+        public void ConnectTcp() => Connect(ConnectionType.TCP_CONNECTION, home =>
+        {
+            Get<TextBox>(home, "text_ip").Text = "127.0.0.1";
+            Get<NumericUpDown>(home, "numeric_port").Value = TcpPort;
+        });
+
+        /// <summary>Presses Connect again while online (or while connecting) and waits until the program is offline.</summary>
+        public void Disconnect()
+        {
+            if (Worker != null && Worker.IsBusy)
+            {
+                Click(Form, "tool_connect");
+            }
+            WaitFor(() => !(Worker?.IsBusy ?? false) && !FormMain.is_connected, 30000, "the disconnection");
+            Thread.Sleep(200);
+        }
 
         public static void WaitFor(Func<bool> condition, int ms = 15000, string what = "condition")
         {
@@ -84,7 +118,9 @@ namespace Configuracion.Tests
 
         public void Dispose()
         {
-            try { Ui(() => { Form.Hide(); }); } catch { }
+            Disconnect();
+            Ui(() => Form.Close());
+            ui.Join(10000);
             Sim.Stop();
         }
     }
