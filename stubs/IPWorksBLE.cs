@@ -1,5 +1,6 @@
 // Stands in for /n software IPWorks BLE (nsoftware.IPWorksBLE.Bleclient), a licensed BLE stack. Setting
-// RuntimeLicense refuses every key, as the library does without a licence. Otherwise the "devices" are the
+// RuntimeLicense refuses every key, as the library does without a licence, and the component then neither
+// scans nor connects. Otherwise the "devices" are the
 // controller stand-in's BLE endpoints on TCP (BLE_ENDPOINTS, default 127.0.0.1:5024): every message is a 2-byte
 // big-endian length and its bytes; the endpoint sends its name first, a write is a request frame, and an empty
 // message reads back the last reply.
@@ -24,6 +25,7 @@ namespace nsoftware.IPWorksBLE
     {
         private TcpClient client;
         private NetworkStream stream;
+        private bool unlicensed;
 
         public Bleclient(IContainer container)
         {
@@ -32,7 +34,19 @@ namespace nsoftware.IPWorksBLE
 
         public string RuntimeLicense
         {
-            set { throw new InvalidOperationException("No valid IPWorks BLE runtime license."); }
+            set
+            {
+                unlicensed = true;
+                throw new InvalidOperationException("No valid IPWorks BLE runtime license.");
+            }
+        }
+
+        /// <summary>
+        /// Once a licence was refused, the component does no work at all.
+        /// </summary>
+        private void CheckLicense()
+        {
+            if (unlicensed) throw new InvalidOperationException("No valid IPWorks BLE runtime license.");
         }
 
         public event OnAdvertisementHandler OnAdvertisement;
@@ -44,6 +58,7 @@ namespace nsoftware.IPWorksBLE
         /// </summary>
         public void StartScanning(string serviceUuids)
         {
+            CheckLicense();
             Scanning = true;
             new Thread(() =>
             {
@@ -75,6 +90,7 @@ namespace nsoftware.IPWorksBLE
 
         public void Connect(string serverId)
         {
+            CheckLicense();
             Disconnect();
             client = Open(serverId);
             stream = client.GetStream();

@@ -85,6 +85,7 @@ namespace OwnerControls
             Image image = (pressed || selected) && imgClick != null ? imgClick : hover && imgHover != null ? imgHover : imgNormal;
             OnPaintBackground(e);
             e.Graphics.DrawImage(image, ClientRectangle);
+            TextRenderer.DrawText(e.Graphics, Text, Font, ClientRectangle, ForeColor);
         }
     }
 }
