@@ -669,6 +669,7 @@ namespace Configuracion
                 }
 
                 sender.Close();
+                listener.Stop();
 
                 MessageBox.Show(Properties.Resources.FormMain_update_successful, Properties.Resources.Global_success, MessageBoxButtons.OK, MessageBoxIcon.Information);
 
@@ -849,6 +850,7 @@ namespace Configuracion
                                     {
                                         MessageBox.Show(Application.OpenForms[0], Properties.Resources.FormMain_invalid_format, Properties.Resources.FormMain_invalid_format_label, MessageBoxButtons.OK, MessageBoxIcon.Error);
                                     });
+                                    break;
                                 }
                                 this.Invoke((MethodInvoker)delegate
                                 {

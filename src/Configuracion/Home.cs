@@ -101,6 +101,7 @@ namespace Configuracion
             button_apply_software_info.Visible = online;
             button_modify_login.Enabled = online;
             button_set_time.Enabled = online;
+            apply_software_info = false;
             if(online)
             {
                 button_bluetooth_search.Text = Configuracion.Properties.Resources.Global_search;

@@ -72,6 +72,7 @@ namespace RtuSimulator
             InputRegisters[M.IR_WAN_MODULE_TYPE] = 7;
             HoldingRegisters[M.HR_SERIAL_EXT0_BAUD_RATE] = M.BAUD_RATE_9600;
             HoldingRegisters[M.HR_SERIAL_EXT1_BAUD_RATE] = M.BAUD_RATE_9600;
+            HoldingRegisters[M.HR_SLAVE_ID] = 1;
             if (options.Code != "")
             {
                 Encode(options.Code).CopyTo(HoldingRegisters, M.HR_LOGIN);

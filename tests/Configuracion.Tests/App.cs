@@ -93,27 +93,37 @@ namespace Configuracion.Tests
         }
 
         /// <summary>
-        /// Answers the next dialog the program opens (a message box or an input box) with the given result,
-        /// after typing text into its text box when one is given. Returns the dialog's text once answered.
+        /// Answers the dialogs the program opens next, one after the other, and returns each one's title and message.
+        /// A DialogResult presses that result. A string is typed first: into a file dialog's file-name box, then its
+        /// Open/Save button is pressed (Mono's FileDialog shows a Form), or into an input box, then OK.
         /// </summary>
-        public System.Threading.Tasks.Task<string> Answer(DialogResult result, string text = null)
+        public System.Threading.Tasks.Task<string[]> AnswerInTurn(params object[] answers)
         {
             var known = Ui(() => Application.OpenForms.Cast<Form>().ToList());
-            return System.Threading.Tasks.Task.Run(() =>
+            return System.Threading.Tasks.Task.Run(() => answers.Select(answer =>
             {
                 Form dialog = null;
                 WaitFor(() => (dialog = Ui(() => Application.OpenForms.Cast<Form>().FirstOrDefault(f => !known.Contains(f) && f.Visible))) != null, 20000, "a dialog");
+                known.Add(dialog);
                 return Ui(() =>
                 {
-                    string shown = string.Join(" ", dialog.Controls.Cast<Control>().Select(c => c.Text));
-                    if (text != null)
+                    string shown = dialog.Text + ": " + dialog.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(dialog);
+                    var file = dialog.Controls.OfType<ComboBox>().FirstOrDefault(c => c.DropDownStyle == ComboBoxStyle.DropDown);
+                    if (answer is string text)
                     {
+                        if (file != null)
+                        {
+                            file.Text = text;
+                            ((Button)dialog.AcceptButton).PerformClick();
+                            return shown;
+                        }
                         dialog.Controls.OfType<TextBox>().First().Text = text;
+                        answer = DialogResult.OK;
                     }
-                    dialog.DialogResult = result;
+                    dialog.DialogResult = (DialogResult)answer;
                     return shown;
                 });
-            });
+            }).ToArray());
         }
 
         public void Dispose()
