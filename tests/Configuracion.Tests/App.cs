@@ -49,6 +49,10 @@ namespace Configuracion.Tests
         public static T Get<T>(object owner, string name) =>
             (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).GetValue(owner);
 
+        /// <summary>A string of the program's resources, by its key.</summary>
+        public static string Res(string key) =>
+            new System.Resources.ResourceManager("Configuracion.Properties.Resources", typeof(FormMain).Assembly).GetString(key);
+
         /// <summary>Clicks a button of the main window or of a screen, as the user does.</summary>
         public void Click(object owner, string button) => Ui(() => Get<Button>(owner, button).PerformClick());
 

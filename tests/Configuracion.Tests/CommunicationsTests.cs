@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Resources;
 using System.Threading;
 using System.Windows.Forms;
 using Newtonsoft.Json;
@@ -18,7 +17,6 @@ namespace Configuracion.Tests
         readonly Communications screen;
         public CommunicationsTests(App app) { this.app = app; screen = app.Form.dlgCommunications; }
 
-        static string Res(string key) => new ResourceManager("Configuracion.Properties.Resources", typeof(FormMain).Assembly).GetString(key);
 
         T Get<T>(string control) => App.Get<T>(screen, control);
 
@@ -103,7 +101,7 @@ namespace Configuracion.Tests
                 foreach (var (status, key) in new[] { (2, "Global.connected"), (1, "Global.connecting"), (0, "Global.disconnected") })
                 {
                     lock (app.Sim.Lock) { app.Sim.InputRegisters[70] = (ushort)status; }
-                    App.WaitFor(() => app.Ui(() => Get<Label>("label_mqtt_status").Text) == Res(key), what: key);
+                    App.WaitFor(() => app.Ui(() => Get<Label>("label_mqtt_status").Text) == App.Res(key), what: key);
                 }
                 app.Ui(() => Get<TabControl>("tabs").SelectedIndex = 0);
                 Assert.False(screen.window_mqtt_visible);
@@ -171,7 +169,7 @@ namespace Configuracion.Tests
                     app.Ui(() => Get<TextBox>(control).Text = value);
                     var shown = app.AnswerInTurn(DialogResult.OK);
                     Press(button);
-                    Assert.Equal(new[] { Res("Global.error") + ": " + Res(key) }, shown.Result);
+                    Assert.Equal(new[] { App.Res("Global.error") + ": " + App.Res(key) }, shown.Result);
                 }
                 Thread.Sleep(500);
                 Assert.False(screen.apply_wifi_ap || screen.apply_bt);

@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Resources;
 using System.Threading;
 using System.Windows.Forms;
 using Newtonsoft.Json;
@@ -18,7 +17,6 @@ namespace Configuracion.Tests
         readonly App app;
         public JobsTests(App app) { this.app = app; }
 
-        static string R(string key) => new ResourceManager("Configuracion.Properties.Resources", typeof(FormMain).Assembly).GetString(key);
         static string Temp(string ext) => Path.Combine(Path.GetTempPath(), "jobs-" + Guid.NewGuid().ToString("N") + ext);
         static ushort[] Text(string text) => Simulator.Encode(text);
 
@@ -92,7 +90,7 @@ namespace Configuracion.Tests
             {
                 var shown = app.AnswerInTurn("ABCDEFGHIJKLMNO", "ABCDEFGHIJKLMNO", DialogResult.OK);
                 app.Click(app.Form.dlgHome, "button_modify_login");
-                Assert.Contains(R("FormMain.login_changed"), shown.Result[2]);
+                Assert.Contains(App.Res("FormMain.login_changed"), shown.Result[2]);
                 Assert.Equal(Text("ABCDEFGHIJKLMNO"), Regs(20243, 8));
                 Assert.Equal(new[] { 20251 }, Sim(s => s.Applied.ToArray()));
                 Assert.Equal(0, Regs(82, 1)[0]);
@@ -108,7 +106,7 @@ namespace Configuracion.Tests
                 {
                     var shown = app.AnswerInTurn(first, second, DialogResult.OK);
                     app.Click(app.Form.dlgHome, "button_modify_login");
-                    Assert.Contains(R(message), shown.Result[2]);
+                    Assert.Contains(App.Res(message), shown.Result[2]);
                     App.WaitFor(() => !app.Form.dlgHome.modify_login, what: "the end of the login change");
                 }
                 Assert.Equal(new ushort[9], Regs(20243, 9));
@@ -186,7 +184,7 @@ namespace Configuracion.Tests
                 app.Click(app.Form, "tool_log");
                 var no = app.AnswerInTurn(DialogResult.No);
                 app.Click(app.Form.dlgLog, "button_clear_log");
-                Assert.Contains(R("Log.clear_confirm"), no.Result[0]);
+                Assert.Contains(App.Res("Log.clear_confirm"), no.Result[0]);
                 Assert.False(app.Form.dlgLog.clear_log);
 
                 app.AnswerInTurn(DialogResult.Yes);
@@ -213,7 +211,7 @@ namespace Configuracion.Tests
                 app.Ui(() => App.Get<TextBox>(sms, "text_message").Text = new string('x', 599));
                 var refused = app.AnswerInTurn(DialogResult.OK);
                 app.Click(sms, "button_apply_sms");
-                Assert.Contains(R("Sms.characters_exceeded"), refused.Result[0]);
+                Assert.Contains(App.Res("Sms.characters_exceeded"), refused.Result[0]);
                 Assert.False(sms.apply_sms);
 
                 app.Ui(() =>
@@ -277,7 +275,7 @@ namespace Configuracion.Tests
             File.WriteAllText(file, "not a configuration");
             var shown = app.AnswerInTurn(file, DialogResult.OK, DialogResult.OK);
             app.Click(app.Form, "tool_open_load");
-            Assert.Contains(R("FormMain.invalid_format"), shown.Result[2]);
+            Assert.Contains(App.Res("FormMain.invalid_format"), shown.Result[2]);
             Assert.Equal("", Field(app.Form.dlgHome, "text_software_info_title"));
             File.Delete(file);
         }
@@ -291,7 +289,7 @@ namespace Configuracion.Tests
                 Change(s => { Text("Pump station").CopyTo(s.HoldingRegisters, 20226); Text("RTU-AP").CopyTo(s.HoldingRegisters, 4005); Text("ON\0OFF").CopyTo(s.HoldingRegisters, 19869); });
                 var shown = app.AnswerInTurn(file, DialogResult.OK);
                 app.Click(app.Form, "tool_save_download");
-                Assert.Contains(R("FormMain.config_download_successful"), shown.Result[1]);
+                Assert.Contains(App.Res("FormMain.config_download_successful"), shown.Result[1]);
                 var saved = JsonConvert.DeserializeObject<Configuration>(File.ReadAllText(file));
                 Assert.Equal("Pump station", saved.info.title);
                 Assert.Equal("RTU-AP", saved.wifi_ap.ssid);
@@ -314,7 +312,7 @@ namespace Configuracion.Tests
             {
                 var shown = app.AnswerInTurn(file, DialogResult.Yes, DialogResult.OK);
                 app.Click(app.Form, "tool_open_load");
-                Assert.Contains(R("FormMain.config_upload_successful"), shown.Result[2]);
+                Assert.Contains(App.Res("FormMain.config_upload_successful"), shown.Result[2]);
                 Assert.Equal(new[] { 20242, 4003, 4139, 5623, 5641, 20326, 19850, 19868, 20210, 20225, 5646, 4038, 4081 }, Sim(s => s.Applied.ToArray()));
                 Assert.Equal(Text("Well 7"), Regs(20226, 4));
                 Assert.Equal(Text("ON"), Regs(19869, 2));
@@ -333,7 +331,7 @@ namespace Configuracion.Tests
             {
                 var shown = app.AnswerInTurn(file, DialogResult.Yes, DialogResult.OK);
                 app.Click(app.Form, "tool_open_load");
-                Assert.Contains(R("FormMain.invalid_format"), shown.Result[2]);
+                Assert.Contains(App.Res("FormMain.invalid_format"), shown.Result[2]);
                 Thread.Sleep(1000);
                 Assert.Empty(Sim(s => s.Applied.ToArray()));
             });

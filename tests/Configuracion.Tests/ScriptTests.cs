@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Reflection;
-using System.Resources;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using ScintillaNET;
@@ -34,7 +33,6 @@ namespace Configuracion.Tests
         static Script S => FormMain.dlgScript;
         static Scintilla Editor => App.Get<Scintilla>(S, "text_code");
         static DataGridView Results => App.Get<DataGridView>(S, "grid_result");
-        static string R(string key) => new ResourceManager("Configuracion.Properties.Resources", typeof(FormMain).Assembly).GetString(key);
 
         /// <summary>Raises a control's event the way the control itself does (its protected On... method).</summary>
         static void Raise(Control control, string method, EventArgs e) =>
@@ -92,7 +90,7 @@ namespace Configuracion.Tests
             try
             {
                 Compile(Sample);
-                Assert.Equal(new[] { R("Script.compile_success") + "@", R("Script.see_map") + "@" }, Rows());
+                Assert.Equal(new[] { App.Res("Script.compile_success") + "@", App.Res("Script.see_map") + "@" }, Rows());
                 foreach (var bar in new[] { "progress_asm", "progress_variables", "progress_code" })
                 {
                     Assert.InRange(app.Ui(() => App.Get<ColorProgressBar.ColorProgressBar>(S, bar).Value), 1, 99);
@@ -100,8 +98,8 @@ namespace Configuracion.Tests
 
                 (string code, string row)[] errors =
                 {
-                    ("int a;\n\nb = 1;\n", string.Format(R("Script.variable_not_exist"), "b") + "@3"),
-                    ("int a;\na = 1 2;\n", R("Script.syntax_error") + "@2"),
+                    ("int a;\n\nb = 1;\n", string.Format(App.Res("Script.variable_not_exist"), "b") + "@3"),
+                    ("int a;\na = 1 2;\n", App.Res("Script.syntax_error") + "@2"),
                     ("int a;\nfor (a = 0; a < 2) a++;\n", "Unexpected ), expecting ;.@2"),
                 };
                 foreach (var error in errors)
@@ -160,19 +158,19 @@ namespace Configuracion.Tests
             {
                 ShowScriptOnline();
                 var state = App.Get<Label>(S, "label_state");
-                App.WaitFor(() => app.Ui(() => state.Text) == R("Script.stopped"), what: "the stopped state");
+                App.WaitFor(() => app.Ui(() => state.Text) == App.Res("Script.stopped"), what: "the stopped state");
 
                 app.Click(S, "button_toggle_execution");
-                App.WaitFor(() => app.Ui(() => state.Text) == R("Script.running"), what: "the running state");
+                App.WaitFor(() => app.Ui(() => state.Text) == App.Res("Script.running"), what: "the running state");
                 Assert.Equal(1, app.Sim.HoldingRegisters[HR_SCRIPT_RUN]);
-                Assert.Equal(R("Script.stop"), app.Ui(() => App.Get<Button>(S, "button_toggle_execution").Text));
+                Assert.Equal(App.Res("Script.stop"), app.Ui(() => App.Get<Button>(S, "button_toggle_execution").Text));
 
                 app.Click(S, "button_toggle_execution");
-                App.WaitFor(() => app.Ui(() => state.Text) == R("Script.stopped"), what: "the stopped state");
+                App.WaitFor(() => app.Ui(() => state.Text) == App.Res("Script.stopped"), what: "the stopped state");
                 Assert.Equal(0, app.Sim.HoldingRegisters[HR_SCRIPT_RUN]);
 
                 lock (app.Sim.Lock) { app.Sim.InputRegisters[IR_SCRIPT_RUNNING] = 1; }
-                App.WaitFor(() => app.Ui(() => state.Text) == R("Script.running"), what: "the controller's state");
+                App.WaitFor(() => app.Ui(() => state.Text) == App.Res("Script.running"), what: "the controller's state");
             }
             finally
             {
