@@ -9,7 +9,7 @@ namespace Configuracion
     /// values into debug_variables while the window is visible and writes the ones edited here
     /// (value_modified / new_value).
     /// </summary>
-    public class DebugVariables : Form
+    public partial class DebugVariables : Form
     {
         public List<Variable> debug_variables = new List<Variable>();
 
@@ -89,63 +89,6 @@ namespace Configuracion
                 e.Cancel = true;
                 Hide();
             }
-        }
-
-        private System.Windows.Forms.DataGridView grid_variables;
-        private System.Windows.Forms.DataGridViewTextBoxColumn Column_name;
-        private System.Windows.Forms.DataGridViewTextBoxColumn Column_address;
-        private System.Windows.Forms.DataGridViewTextBoxColumn Column_value;
-
-        private void InitializeComponent()
-        {
-            this.grid_variables = new System.Windows.Forms.DataGridView();
-            this.Column_name = new System.Windows.Forms.DataGridViewTextBoxColumn();
-            this.Column_address = new System.Windows.Forms.DataGridViewTextBoxColumn();
-            this.Column_value = new System.Windows.Forms.DataGridViewTextBoxColumn();
-            ((System.ComponentModel.ISupportInitialize)(this.grid_variables)).BeginInit();
-            this.SuspendLayout();
-            // 
-            // grid_variables
-            // 
-            this.grid_variables.AllowUserToAddRows = false;
-            this.grid_variables.AllowUserToDeleteRows = false;
-            this.grid_variables.BackgroundColor = System.Drawing.Color.White;
-            this.grid_variables.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] {
-            this.Column_name,
-            this.Column_address,
-            this.Column_value});
-            this.grid_variables.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.grid_variables.Name = "grid_variables";
-            this.grid_variables.RowHeadersVisible = false;
-            this.grid_variables.CellEndEdit += new System.Windows.Forms.DataGridViewCellEventHandler(this.Grid_variables_CellEndEdit);
-            // 
-            // Column_name
-            // 
-            this.Column_name.AutoSizeMode = System.Windows.Forms.DataGridViewAutoSizeColumnMode.Fill;
-            this.Column_name.HeaderText = "Variable";
-            this.Column_name.Name = "Column_name";
-            this.Column_name.ReadOnly = true;
-            // 
-            // Column_address
-            // 
-            this.Column_address.HeaderText = "Address";
-            this.Column_address.Name = "Column_address";
-            this.Column_address.ReadOnly = true;
-            // 
-            // Column_value
-            // 
-            this.Column_value.HeaderText = "Value";
-            this.Column_value.Name = "Column_value";
-            // 
-            // DebugVariables
-            // 
-            this.ClientSize = new System.Drawing.Size(400, 450);
-            this.Controls.Add(this.grid_variables);
-            this.Name = "DebugVariables";
-            this.Text = "Variable map";
-            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.DebugVariables_FormClosing);
-            ((System.ComponentModel.ISupportInitialize)(this.grid_variables)).EndInit();
-            this.ResumeLayout(false);
         }
     }
 }

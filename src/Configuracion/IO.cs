@@ -1,6 +1,5 @@
 using System;
 using System.Drawing;
-using System.Reflection;
 using System.Windows.Forms;
 using Configuracion.Properties;
 
@@ -95,21 +94,16 @@ namespace Configuracion
             }
         }
 
-        /// <summary>
-        /// IOConfig.debounce_input_0 ... debounce_input_13.
-        /// </summary>
-        private static FieldInfo Debounce(int i)
-        {
-            return typeof(IOConfig).GetField("debounce_input_" + i);
-        }
-
         public void ConfigToUI_IO()
         {
             IOConfig io = FormMain.configuration.io;
             numeric_analog_type.Value = io.analog_inputs_type;
+            int[] debounce = { io.debounce_input_0, io.debounce_input_1, io.debounce_input_2, io.debounce_input_3, io.debounce_input_4,
+                io.debounce_input_5, io.debounce_input_6, io.debounce_input_7, io.debounce_input_8, io.debounce_input_9,
+                io.debounce_input_10, io.debounce_input_11, io.debounce_input_12, io.debounce_input_13 };
             for (int i = 0; i < 14; i++)
             {
-                numeric_debounce[i].Value = (int)Debounce(i).GetValue(io);
+                numeric_debounce[i].Value = debounce[i];
             }
             combo_green_led.SelectedIndex = io.green_led;
             combo_red_led.SelectedIndex = io.red_led;
@@ -122,10 +116,20 @@ namespace Configuracion
         {
             IOConfig io = FormMain.configuration.io;
             io.analog_inputs_type = (int)numeric_analog_type.Value;
-            for (int i = 0; i < 14; i++)
-            {
-                Debounce(i).SetValue(io, (int)numeric_debounce[i].Value);
-            }
+            io.debounce_input_0 = (int)numeric_debounce[0].Value;
+            io.debounce_input_1 = (int)numeric_debounce[1].Value;
+            io.debounce_input_2 = (int)numeric_debounce[2].Value;
+            io.debounce_input_3 = (int)numeric_debounce[3].Value;
+            io.debounce_input_4 = (int)numeric_debounce[4].Value;
+            io.debounce_input_5 = (int)numeric_debounce[5].Value;
+            io.debounce_input_6 = (int)numeric_debounce[6].Value;
+            io.debounce_input_7 = (int)numeric_debounce[7].Value;
+            io.debounce_input_8 = (int)numeric_debounce[8].Value;
+            io.debounce_input_9 = (int)numeric_debounce[9].Value;
+            io.debounce_input_10 = (int)numeric_debounce[10].Value;
+            io.debounce_input_11 = (int)numeric_debounce[11].Value;
+            io.debounce_input_12 = (int)numeric_debounce[12].Value;
+            io.debounce_input_13 = (int)numeric_debounce[13].Value;
             io.green_led = (byte)combo_green_led.SelectedIndex;
             io.red_led = (byte)combo_red_led.SelectedIndex;
             return true;

@@ -43,7 +43,7 @@ namespace Configuracion
         /// Starts as true, so an update is already requested before any button press.
         /// </summary>
         public bool update_script = true;
-        private int _task_count;
+        public int _task_count;
         public int _assembly_length;
         public bool _compile_updating_ui = true;
 

@@ -66,19 +66,15 @@ paramList
 
 assignment
     : NAME '=' expression1                                                   #ASSIGNMENT_VAR
-    | NAME compoundOp '=' expression1                                        #ASSIGNMENT_COMPOUND_VAR
+    | NAME ('+' | '-' | '*' | '/' | '%' | '&' | '|' | '^') '=' expression1   #ASSIGNMENT_COMPOUND_VAR
     | NAME '.' INTEGER '=' expression1                                       #ASSIGNMENT_VARBIT
     | NAME '[' expression1 ']' '=' expression2                               #ASSIGNMENT_ARRAY
-    | NAME '[' expression1 ']' compoundOp '=' expression2                    #ASSIGNMENT_COMPOUND_ARRAY
+    | NAME '[' expression1 ']' ('+' | '-' | '*' | '/' | '%' | '&' | '|' | '^') '=' expression2   #ASSIGNMENT_COMPOUND_ARRAY
     | NAME '[' expression1 ',' expression2 ']' '=' expression3               #ASSIGNMENT_ARRAY2D
-    | NAME '[' expression1 ',' expression2 ']' compoundOp '=' expression3    #ASSIGNMENT_COMPOUND_ARRAY2D
+    | NAME '[' expression1 ',' expression2 ']' ('+' | '-' | '*' | '/' | '%' | '&' | '|' | '^') '=' expression3   #ASSIGNMENT_COMPOUND_ARRAY2D
     | NAME '[' expression1 ']' '.' INTEGER '=' expression2                   #ASSIGNMENT_ARRAYBIT
     | NAME '[' expression1 ',' expression2 ']' '.' INTEGER '=' expression3   #ASSIGNMENT_ARRAYBIT2D
     | increment                                                              #ASSIGNMENT_INCREMENT
-    ;
-
-compoundOp
-    : '+' | '-' | '*' | '/' | '%' | '&' | '|' | '^'
     ;
 
 // Separate rules: the listener collects the code of each into its own buffer.

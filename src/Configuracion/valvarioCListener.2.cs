@@ -1122,6 +1122,7 @@ namespace Configuracion
             AddInstruction(new Instruction(Instruction.Type.INSTR_END, "END"));
 
             FormMain.dlgScript._assembly_length = _assembly_length;
+            FormMain.dlgScript._task_count = _task_count;
             FormMain.configuration.script.asm = _instructionsGlobal;
             FormMain.configuration.script.named = named;
             FormMain.configuration.script.calendar = calendar;

@@ -123,10 +123,19 @@ namespace Configuracion.Tests
                 Change(s => { Text("Pump station").CopyTo(s.HoldingRegisters, 20226); Text("1.2").CopyTo(s.HoldingRegisters, 20234); });
                 app.Click(home, "button_update_software_info");
                 App.WaitFor(() => Field(home, "text_software_info_title") == "Pump station" && Field(home, "text_software_info_version") == "1.2", what: "the program title");
-                app.Ui(() => App.Get<TextBox>(home, "text_software_info_title").Text = "Well 7");
+                app.Ui(() =>
+                {
+                    var title = App.Get<TextBox>(home, "text_software_info_title");
+                    title.SelectAll();
+                    var wndProc = typeof(TextBox).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic);
+                    foreach (char c in "Well 7 at the north gate")
+                    {
+                        wndProc.Invoke(title, new object[] { Message.Create(title.Handle, 0x0102, (IntPtr)c, IntPtr.Zero) }); // WM_CHAR: a typed character
+                    }
+                });
                 app.Click(home, "button_apply_software_info");
                 App.WaitFor(() => Sim(s => s.Applied.Contains(20242) && s.HoldingRegisters[82] == 0), what: "the apply");
-                Assert.Equal(Text("Well 7"), Regs(20226, 4));
+                Assert.Equal(Text("Well 7 at the n"), Regs(20226, 8));
                 Assert.Equal(Text("1.2"), Regs(20234, 2));
             });
         }

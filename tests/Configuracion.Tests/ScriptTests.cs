@@ -98,6 +98,7 @@ namespace Configuracion.Tests
 
                 (string code, string row)[] errors =
                 {
+                    (string.Concat(Enumerable.Repeat("task\n{\n}\n", 17)), string.Format(App.Res("Script.max_tasks_reached"), 16) + "@"),
                     ("int a;\n\nb = 1;\n", string.Format(App.Res("Script.variable_not_exist"), "b") + "@3"),
                     ("int a;\na = 1 2;\n", App.Res("Script.syntax_error") + "@2"),
                     ("int a;\nfor (a = 0; a < 2) a++;\n", "Unexpected ), expecting ;.@2"),
@@ -113,6 +114,24 @@ namespace Configuracion.Tests
                 app.Ui(() => Editor.Select(0, 0));
                 app.Ui(() => Raise(Results, "OnCellDoubleClick", new DataGridViewCellEventArgs(0, 0)));
                 Assert.StartsWith("for (a = 0; a < 2) a++;", app.Ui(() => Editor.SelectedText));
+            }
+            finally
+            {
+                Compile("");
+            }
+        }
+
+        [Fact]
+        public void CompoundAssignmentsLoadApplyTheOperatorAndStore()
+        {
+            app.Click(app.Form, "tool_script");
+            try
+            {
+                Compile("int x;\nint v[3];\nint t[2, 2];\nx += 2;\nv[x] -= 1;\nt[x, 1] ^= 3;\n");
+                Assert.Equal(App.Res("Script.compile_success") + "@", Rows()[0]);
+                Assert.Equal("LDL 2|LD x(0)|ADD|ST x(0)|LD x(0)|LDL 3|MOD|CP|LDI v(1)|LDL 1|SUB|FLIP|STI v(1)|" +
+                    "LDL 1|LD x(0)|LDL 2|MOD|LDL 2|MUL|ADD|CP|LDI t(4)|LDL 3|XOR|FLIP|STI t(4)|END",
+                    string.Join("|", FormMain.configuration.script.asm.Select(i => i.text)));
             }
             finally
             {
