@@ -1,5 +1,5 @@
-// Stands in for the CodeProject ColorProgressBar control: a bar in BarColor with a BorderColor frame, solid or
-// dashed, whose Value is clamped to [Minimum, Maximum].
+// Stands in for the CodeProject ColorProgressBar control: a solid bar in BarColor with a BorderColor frame, whose
+// Value is clamped to [Minimum, Maximum].
 using System;
 using System.Drawing;
 using System.Windows.Forms;
@@ -10,8 +10,7 @@ namespace ColorProgressBar
     {
         public enum FillStyles
         {
-            Solid,
-            Dashed
+            Solid
         }
 
         private Color barColor = Color.FromArgb(255, 128, 128);
@@ -69,13 +68,7 @@ namespace ColorProgressBar
             base.OnPaint(e);
             int width = maximum > minimum ? (Width - 2) * (value - minimum) / (maximum - minimum) : 0;
             using (SolidBrush brush = new SolidBrush(barColor))
-            {
-                if (fillStyle == FillStyles.Solid)
-                    e.Graphics.FillRectangle(brush, 1, 1, width, Height - 2);
-                else
-                    for (int x = 1; x < width + 1; x += 10)
-                        e.Graphics.FillRectangle(brush, x, 1, Math.Min(8, width + 1 - x), Height - 2);
-            }
+                e.Graphics.FillRectangle(brush, 1, 1, width, Height - 2);
             using (Pen pen = new Pen(borderColor))
                 e.Graphics.DrawRectangle(pen, 0, 0, Width - 1, Height - 1);
         }

@@ -24,7 +24,6 @@ namespace MQTTnet
 
     public class MqttApplicationMessage
     {
-        public string Topic { get; internal set; }
         public ArraySegment<byte> PayloadSegment { get; internal set; }
     }
 }
@@ -109,7 +108,6 @@ namespace MQTTnet.Extensions.ManagedClient
 
     public interface IManagedMqttClient : IDisposable
     {
-        bool IsConnected { get; }
         event Func<MqttApplicationMessageReceivedEventArgs, Task> ApplicationMessageReceivedAsync;
         Task StartAsync(ManagedMqttClientOptions options);
         Task SubscribeAsync(string topic);
@@ -133,7 +131,7 @@ namespace MQTTnet.Extensions.ManagedClient
         private Timer pingTimer;
         private ushort packetId;
 
-        public bool IsConnected { get; private set; }
+        private bool connected;
 
         public event Func<MqttApplicationMessageReceivedEventArgs, Task> ApplicationMessageReceivedAsync;
 
@@ -149,7 +147,7 @@ namespace MQTTnet.Extensions.ManagedClient
             lock (sync)
             {
                 topics.Add(topic);
-                if (IsConnected) Send(Subscribe(topic));
+                if (connected) Send(Subscribe(topic));
             }
             return Task.CompletedTask;
         }
@@ -162,7 +160,7 @@ namespace MQTTnet.Extensions.ManagedClient
             lock (sync)
             {
                 byte[] packet = Packet(0x30, body);
-                if (IsConnected) Send(packet);
+                if (connected) Send(packet);
                 else pending.Enqueue(packet);
             }
             return Task.CompletedTask;
@@ -173,7 +171,7 @@ namespace MQTTnet.Extensions.ManagedClient
             stopped.Set();
             lock (sync)
             {
-                if (IsConnected) Send(new byte[] { 0xE0, 0 });
+                if (connected) Send(new byte[] { 0xE0, 0 });
                 Close();
             }
         }
@@ -230,8 +228,8 @@ namespace MQTTnet.Extensions.ManagedClient
             {
                 foreach (string topic in topics) Send(Subscribe(topic));
                 while (pending.Count > 0) Send(pending.Dequeue());
-                IsConnected = true;
-                pingTimer = new Timer(state => { lock (sync) { if (IsConnected) Send(new byte[] { 0xC0, 0 }); } },
+                connected = true;
+                pingTimer = new Timer(state => { lock (sync) { if (connected) Send(new byte[] { 0xC0, 0 }); } },
                     null, KeepAliveSeconds * 1000, KeepAliveSeconds * 1000);
             }
         }
@@ -248,7 +246,6 @@ namespace MQTTnet.Extensions.ManagedClient
                 {
                     ApplicationMessage = new MqttApplicationMessage
                     {
-                        Topic = Encoding.UTF8.GetString(body, 2, topicLength),
                         PayloadSegment = new ArraySegment<byte>(body, start, body.Length - start)
                     }
                 };
@@ -309,7 +306,7 @@ namespace MQTTnet.Extensions.ManagedClient
 
         private void Close()
         {
-            IsConnected = false;
+            connected = false;
             if (pingTimer != null) pingTimer.Dispose();
             pingTimer = null;
             if (tcp != null) tcp.Close();

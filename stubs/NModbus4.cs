@@ -25,11 +25,8 @@ namespace Modbus.Message
 {
     public interface IModbusMessage
     {
-        byte FunctionCode { get; set; }
         byte SlaveAddress { get; set; }
-        byte[] MessageFrame { get; }
         byte[] ProtocolDataUnit { get; }
-        ushort TransactionId { get; set; }
         void Initialize(byte[] frame);
     }
 }

@@ -1,7 +1,7 @@
 // Stand-in for ScintillaNET 3.x (jacobslusser.ScintillaNET), which wraps the native Win32 SciLexer.dll and cannot
 // run under Mono. The editor is a WinForms TextBox; positions are character offsets. Text, line, word, brace,
-// search, indentation, call-tip and autocomplete members work; styling, margin, marker and indicator members only
-// keep their values.
+// search, indentation, call-tip and autocomplete members work; styling, keyword, brace-light, margin, marker and
+// indicator members only keep their values.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -16,7 +16,7 @@ namespace ScintillaNET
         private const int TabWidth = 4;
 
         private readonly ListBox autoCList = new ListBox { Visible = false, IntegralHeight = false, TabStop = false };
-        private readonly Label callTip = new Label { Visible = false, AutoSize = true, BorderStyle = BorderStyle.FixedSingle, BackColor = SystemColors.Info, ForeColor = SystemColors.InfoText, Padding = new Padding(2) };
+        private readonly Label callTip = new Label { Visible = false, AutoSize = true, BorderStyle = BorderStyle.FixedSingle, BackColor = SystemColors.Info, ForeColor = SystemColors.InfoText, Padding = new Padding(2), UseCompatibleTextRendering = true };
         private readonly Timer dwellTimer = new Timer();
         private string[] autoCWords = new string[0];
         private int autoCStart;
@@ -60,6 +60,9 @@ namespace ScintillaNET
         public int TargetStart { get; set; }
         public int TargetEnd { get; set; }
         public SearchFlags SearchFlags { get; set; }
+        public string[] Keywords { get; } = new string[9];
+        public int[] LitBraces { get; private set; } = { InvalidPosition, InvalidPosition };
+        public bool BraceIsBad { get; private set; }
 
         public int CurrentPosition => SelectionStart + SelectionLength;
 
@@ -70,13 +73,18 @@ namespace ScintillaNET
         }
 
         public void StyleResetDefault() { }
-        public void SetKeywords(int set, string keywords) { }
+        public void SetKeywords(int set, string keywords) => Keywords[set] = keywords;
         public void SetProperty(string name, string value) { }
         public void RegisterRgbaImage(int type, Bitmap image) { }
-        public void BraceHighlight(int position1, int position2) { }
-        public void BraceBadLight(int position) { }
-        public void IndicatorClearRange(int position, int length) { }
-        public void IndicatorFillRange(int position, int length) { }
+        public void BraceHighlight(int position1, int position2) { LitBraces = new[] { position1, position2 }; BraceIsBad = false; }
+        public void BraceBadLight(int position) { LitBraces = new[] { position, InvalidPosition }; BraceIsBad = true; }
+        public void IndicatorClearRange(int position, int length) => Indicators[IndicatorCurrent].Filled.RemoveWhere(p => p >= position && p < position + length);
+
+        public void IndicatorFillRange(int position, int length)
+        {
+            for (int i = position; i < position + length; i++)
+                Indicators[IndicatorCurrent].Filled.Add(i);
+        }
 
         public void GotoPosition(int position)
         {
@@ -180,17 +188,13 @@ namespace ScintillaNET
         {
             string all = Text;
             int start = Math.Max(0, Math.Min(TargetStart, TargetEnd)), end = Math.Min(all.Length, Math.Max(TargetStart, TargetEnd));
-            var comparison = (SearchFlags & SearchFlags.MatchCase) != 0 ? StringComparison.Ordinal : StringComparison.OrdinalIgnoreCase;
-            for (int pos = all.IndexOf(text, start, end - start, comparison); pos >= 0; pos = all.IndexOf(text, pos + 1, end - pos - 1, comparison))
+            int pos = all.IndexOf(text, start, end - start, StringComparison.OrdinalIgnoreCase);
+            if (pos >= 0)
             {
-                if ((SearchFlags & SearchFlags.WholeWord) != 0
-                    && ((pos > 0 && IsWordChar(all[pos - 1])) || (pos + text.Length < all.Length && IsWordChar(all[pos + text.Length]))))
-                    continue;
                 TargetStart = pos;
                 TargetEnd = pos + text.Length;
-                return pos;
             }
-            return -1;
+            return pos;
         }
 
         public IntPtr DirectMessage(int msg, IntPtr wParam, IntPtr lParam)
@@ -417,24 +421,22 @@ namespace ScintillaNET
     public class Line
     {
         private readonly Scintilla scintilla;
+        private readonly int index;
 
         internal Line(Scintilla scintilla, int index)
         {
             this.scintilla = scintilla;
-            Index = index;
+            this.index = index;
         }
 
-        public int Index { get; }
-        public int Position => scintilla.LineStart(Index);
-        public int EndPosition => scintilla.LineStart(Index + 1);
+        public int Position => scintilla.LineStart(index);
+        public int EndPosition => scintilla.LineStart(index + 1);
         public string Text => scintilla.GetTextRange(Position, EndPosition - Position);
     }
 
     public class Style
     {
         public const int Default = 32;
-        public const int BraceLight = 34;
-        public const int BraceBad = 35;
 
         public string Font { get; set; }
         public int Size { get; set; }
@@ -493,18 +495,19 @@ namespace ScintillaNET
         public Color ForeColor { get; set; }
         public int OutlineAlpha { get; set; }
         public int Alpha { get; set; }
+        public HashSet<int> Filled { get; } = new HashSet<int>();
     }
 
-    public enum Lexer { Container = 0, Null = 1, Cpp = 3 }
+    public enum Lexer { Cpp = 3 }
     public enum MarginType { Symbol = 0 }
     public enum MarkerSymbol { VLine = 9, LCorner = 10, TCorner = 11, BoxPlus = 12, BoxPlusConnected = 13, BoxMinus = 14, BoxMinusConnected = 15 }
     public enum IndicatorStyle { StraightBox = 8 }
 
     [Flags]
-    public enum AutomaticFold { None = 0, Show = 1, Click = 2, Change = 4 }
+    public enum AutomaticFold { Show = 1, Click = 2, Change = 4 }
 
     [Flags]
-    public enum SearchFlags { None = 0, WholeWord = 2, MatchCase = 4 }
+    public enum SearchFlags { None = 0 }
 
     public class CharAddedEventArgs : EventArgs
     {

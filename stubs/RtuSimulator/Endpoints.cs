@@ -1,6 +1,6 @@
 // Stand-in for the RTU controller's links: Modbus TCP, Modbus RTU on a serial device, the telemetry REST calls,
-// MQTT requests through a broker and the BLE endpoint of /tmp/CONTRACTS.md, all on loopback and all answered
-// from the one register image in Simulator.cs.
+// MQTT requests through a broker and the BLE endpoint (framed as the top of stubs/IPWorksBLE.cs says), all on
+// loopback and all answered from the one register image in Simulator.cs.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -23,6 +23,7 @@ namespace RtuSimulator
     {
         readonly List<TcpClient> clients = new List<TcpClient>();
         readonly JavaScriptSerializer json = new JavaScriptSerializer();
+        readonly HashSet<string> tokens = new HashSet<string>();
         TcpListener tcp;
         TcpListener ble;
         HttpListener http;
@@ -208,7 +209,11 @@ namespace RtuSimulator
             return Convert.ToBase64String(Process(Convert.FromBase64String(request)));
         }
 
-        /// <summary>Telemetry REST: login returns a token; the two-way RPC call carries one Modbus frame.</summary>
+        /// <summary>
+        /// Telemetry REST: a login with the stand-in's user and password returns a new token (401 otherwise); the
+        /// two-way RPC call to the stand-in's device id carries one Modbus frame, with a token from a login in
+        /// X-Authorization (401 without it, 404 for another device id).
+        /// </summary>
         void ServeHttp()
         {
             while (true)
@@ -224,19 +229,38 @@ namespace RtuSimulator
                 }
                 string path = context.Request.Url.AbsolutePath;
                 string answer = null;
+                context.Response.StatusCode = 404;
                 try
                 {
                     string body = new StreamReader(context.Request.InputStream).ReadToEnd();
                     if (path == "/api/auth/login")
                     {
-                        answer = "{\"token\":\"rtu-sim-token\",\"refreshToken\":\"rtu-sim-refresh\"}";
+                        var login = json.Deserialize<Dictionary<string, object>>(body);
+                        context.Response.StatusCode = 401;
+                        if ((login["username"] as string) == Options.User && (login["password"] as string) == Options.Password)
+                        {
+                            string token = Guid.NewGuid().ToString("N");
+                            lock (tokens) { tokens.Add(token); }
+                            answer = "{\"token\":\"" + token + "\"}";
+                            context.Response.StatusCode = 200;
+                        }
                     }
                     else if (path.StartsWith("/api/plugins/rpc/twoway/"))
                     {
-                        var request = json.Deserialize<Dictionary<string, object>>(body);
-                        answer = "{\"reply\":\"" + Process((string)request["params"]) + "\"}";
+                        string authorization = context.Request.Headers["X-Authorization"] ?? "";
+                        bool known;
+                        lock (tokens) { known = authorization.StartsWith("Bearer ") && tokens.Contains(authorization.Substring(7)); }
+                        if (!known)
+                        {
+                            context.Response.StatusCode = 401;
+                        }
+                        else if (path.Substring(24) == Options.Device)
+                        {
+                            var request = json.Deserialize<Dictionary<string, object>>(body);
+                            answer = "{\"reply\":\"" + Process((string)request["params"]) + "\"}";
+                            context.Response.StatusCode = 200;
+                        }
                     }
-                    context.Response.StatusCode = answer == null ? 404 : 200;
                 }
                 catch (Exception)
                 {

@@ -27,6 +27,9 @@ namespace RtuSimulator
                     case "--firmware": o.Firmware = int.Parse(value); break;
                     case "--code": o.Code = value; break;
                     case "--name": o.Name = value; break;
+                    case "--user": o.User = value; break;
+                    case "--password": o.Password = value; break;
+                    case "--device": o.Device = value; break;
                     default:
                         Console.Error.WriteLine("Unknown option " + args[i] + " (a port of 0 turns that endpoint off)");
                         return 1;

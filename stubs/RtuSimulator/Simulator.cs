@@ -25,6 +25,9 @@ namespace RtuSimulator
         public int Firmware = M.FIRMWARE_VERSION;
         public string Code = "";
         public string Name = "RTU-SIM";
+        public string User = "operator";
+        public string Password = "rtu-sim";
+        public string Device = "rtu-sim";
     }
 
     /// <summary>

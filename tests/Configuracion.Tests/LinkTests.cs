@@ -40,7 +40,7 @@ namespace Configuracion.Tests
                     App.Get<ComboBox>(home, "combo_baud_rate").Text = "9600";
                     App.Get<ComboBox>(home, "combo_parity").SelectedIndex = 0;
                 }, "/dev/ttyUSB50 : 9600"),
-                (ConnectionType.TELEMETRY_CONNECTION, home => App.Get<TextBox>(home, "text_url").Text = "http://127.0.0.1:" + App.HttpPort, "Telemetry+"),
+                (ConnectionType.TELEMETRY_CONNECTION, home => TelemetryFill(home, "rtu-sim"), "Telemetry+"),
                 (ConnectionType.MQTT_CONNECTION, home => MqttFill(home, 0), ""),
                 (ConnectionType.MQTT_CONNECTION, home => MqttFill(home, 1), ""),
             };
@@ -59,6 +59,14 @@ namespace Configuracion.Tests
             }
         }
 
+        static void TelemetryFill(Home home, string password)
+        {
+            App.Get<TextBox>(home, "text_url").Text = "http://127.0.0.1:" + App.HttpPort;
+            App.Get<TextBox>(home, "text_user").Text = "operator";
+            App.Get<TextBox>(home, "text_password").Text = password;
+            App.Get<TextBox>(home, "texto_device_id").Text = "rtu-sim";
+        }
+
         static void MqttFill(Home home, int format)
         {
             App.Get<TextBox>(home, "text_urlMQTT").Text = "127.0.0.1";
@@ -68,7 +76,7 @@ namespace Configuracion.Tests
         }
 
         [Fact]
-        public void AWrongPortOrUrlEndsTheAttemptOffline()
+        public void AWrongPortUrlOrPasswordEndsTheAttemptOffline()
         {
             Attempt(ConnectionType.TCP_CONNECTION, home =>
             {
@@ -77,6 +85,8 @@ namespace Configuracion.Tests
             });
             Assert.False(FormMain.is_connected);
             Attempt(ConnectionType.TELEMETRY_CONNECTION, home => App.Get<TextBox>(home, "text_url").Text = "http://127.0.0.1:" + (App.HttpPort + 1));
+            Assert.False(FormMain.is_connected);
+            Attempt(ConnectionType.TELEMETRY_CONNECTION, home => TelemetryFill(home, "wrong"));
             Assert.False(FormMain.is_connected);
             Assert.Equal("Disconnected", app.Ui(() => App.Get<Label>(app.Form, "strip_connection").Text));
         }
@@ -157,6 +167,7 @@ namespace Configuracion.Tests
                         Assert.Contains("(4002) must be updated", answers.Result[0]);
                         Assert.Equal("Success: The update was successful.", answers.Result[1]);
                         App.WaitFor(() => app.Sim.FirmwareFetches == fetches + 1, what: "the firmware fetch");
+                        Assert.Equal(4096, app.Sim.FirmwareBytes);
                         Assert.Equal("http://127.0.0.1:" + port + "/rtu.bin", app.Sim.FirmwareUrl);
                         Assert.Equal(101, app.Sim.HoldingRegisters[80]);
                     }
