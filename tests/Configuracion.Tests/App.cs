@@ -49,6 +49,16 @@ namespace Configuracion.Tests
         public static T Get<T>(object owner, string name) =>
             (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).GetValue(owner);
 
+        /// <summary>The program's stored settings (Properties.Settings.Default).</summary>
+        public static object Settings => typeof(FormMain).Assembly.GetType("Configuracion.Properties.Settings").GetProperty("Default").GetValue(null);
+
+        /// <summary>Puts the offline configuration back to the default one on every screen.</summary>
+        public void Reset() => Ui(() =>
+        {
+            FormMain.configuration = new Configuration();
+            typeof(FormMain).GetMethod("ConfigToUIAll", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Form, null);
+        });
+
         /// <summary>A string of the program's resources, by its key.</summary>
         public static string Res(string key) =>
             new System.Resources.ResourceManager("Configuracion.Properties.Resources", typeof(FormMain).Assembly).GetString(key);
@@ -68,7 +78,7 @@ namespace Configuracion.Tests
                 fill(Form.dlgHome);
             });
             Click(Form, "tool_connect");
-            WaitFor(() => FormMain.is_connected, 30000, "the connection");
+            WaitFor(() => FormMain.is_connected, what: "the connection");
         }
 
         public void ConnectTcp() => Connect(ConnectionType.TCP_CONNECTION, home =>
@@ -84,11 +94,12 @@ namespace Configuracion.Tests
             {
                 Click(Form, "tool_connect");
             }
-            WaitFor(() => !(Worker?.IsBusy ?? false) && !FormMain.is_connected, 30000, "the disconnection");
-            Thread.Sleep(200);
+            WaitFor(() => !(Worker?.IsBusy ?? false) && !FormMain.is_connected, what: "the disconnection");
+            Ui(() => { }); // lets the UI thread finish the worker's completion
         }
 
-        public static void WaitFor(Func<bool> condition, int ms = 15000, string what = "condition")
+        /// <summary>Waits for a condition of the program, with a bound generous enough for a loaded machine.</summary>
+        public static void WaitFor(Func<bool> condition, int ms = 90000, string what = "condition")
         {
             if (!SpinWait.SpinUntil(condition, ms))
             {
@@ -107,7 +118,7 @@ namespace Configuracion.Tests
             return System.Threading.Tasks.Task.Run(() => answers.Select(answer =>
             {
                 Form dialog = null;
-                WaitFor(() => (dialog = Ui(() => Application.OpenForms.Cast<Form>().FirstOrDefault(f => !known.Contains(f) && f.Visible))) != null, 20000, "a dialog");
+                WaitFor(() => (dialog = Ui(() => Application.OpenForms.Cast<Form>().FirstOrDefault(f => !known.Contains(f) && f.Visible))) != null, what: "a dialog");
                 known.Add(dialog);
                 return Ui(() =>
                 {

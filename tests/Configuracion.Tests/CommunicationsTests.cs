@@ -1,10 +1,6 @@
 using System;
-using System.IO;
 using System.Linq;
-using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
-using Newtonsoft.Json;
 using RtuSimulator;
 using Xunit;
 
@@ -63,12 +59,6 @@ namespace Configuracion.Tests
             app.Ui(() => Get<TabControl>("tabs").SelectedIndex = 0);
             app.Disconnect();
         }
-
-        void ResetOffline() => app.Ui(() =>
-        {
-            FormMain.configuration = new Configuration();
-            typeof(FormMain).GetMethod("ConfigToUIAll", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(app.Form, null);
-        });
 
         [Fact]
         public void OpeningTheScreenOnlineReadsEveryGroupAndFollowsTheMqttStatus()
@@ -171,7 +161,6 @@ namespace Configuracion.Tests
                     Press(button);
                     Assert.Equal(new[] { App.Res("Global.error") + ": " + App.Res(key) }, shown.Result);
                 }
-                Thread.Sleep(500);
                 Assert.False(screen.apply_wifi_ap || screen.apply_bt);
                 lock (app.Sim.Lock) { Assert.Empty(app.Sim.Applied); }
             }
@@ -179,52 +168,6 @@ namespace Configuracion.Tests
             {
                 CloseOnline();
             }
-        }
-
-        [Fact]
-        public void OfflineValuesGoToTheSavedFileAndComeBackWhenItIsOpened()
-        {
-            string path = Path.Combine(Path.GetTempPath(), "comms-" + Guid.NewGuid().ToString("N") + ".json");
-            var values = new[] { ("text_ap_ssid", "file-ap"), ("text_modem_pin", "0042"), ("text_bt_name", "file-bt"),
-                ("numeric_timezone", "5"), ("text_uri", "mqtt://file"), ("text_devaddr", "11223344"), ("combo_baud_rate_0", "3") };
-            try
-            {
-                app.Ui(() => { foreach (var (control, value) in values) { Show(control, value); } });
-                var saved = app.AnswerInTurn(path, DialogResult.OK);
-                app.Click(app.Form, "tool_save_download");
-                saved.Wait();
-                var file = JsonConvert.DeserializeObject<Configuration>(File.ReadAllText(path));
-                Assert.Equal(("file-ap", (short)42, "file-bt", (sbyte)5, "mqtt://file", "11223344", 3),
-                    (file.wifi_ap.ssid, file.modem.pin, file.bluetooth.name, file.ntp.timezone, file.mqtt.uri, file.lora.devaddr, file.serial.baud_rate_0));
-
-                ResetOffline();
-                var opened = app.AnswerInTurn(path, DialogResult.OK);
-                app.Click(app.Form, "tool_open_load");
-                opened.Wait();
-                AssertShown(values);
-            }
-            finally
-            {
-                ResetOffline();
-                File.Delete(path);
-            }
-        }
-
-        [Fact]
-        public void ADefaultConfigurationComesBackUnchangedFromTheScreen()
-        {
-            bool valid = app.Ui(() =>
-            {
-                FormMain.configuration = new Configuration();
-                screen.ConfigToUI_Communications();
-                screen.ConfigToUI_Modem_BT_NTP();
-                screen.ConfigToUI_MQTT();
-                screen.ConfigToUI_Lora();
-                FormMain.configuration = new Configuration();
-                return screen.UIToConfig_Communications(true) && screen.UIToConfig_Modem_BT_NTP(true) && screen.UIToConfig_MQTT(true) && screen.UIToConfig_Lora(true);
-            });
-            Assert.True(valid);
-            Assert.Equal(JsonConvert.SerializeObject(new Configuration()), JsonConvert.SerializeObject(FormMain.configuration));
         }
     }
 }

@@ -20,6 +20,7 @@ namespace Configuracion.Tests
                 var home = app.Form.dlgHome;
                 string Text(string label) => app.Ui(() => App.Get<Control>(home, label).Text);
                 App.WaitFor(() => Text("label_version_firmware") == "DIN V1 | 4.0.03", what: "the model and firmware label");
+                Assert.True(app.Ui(() => App.Get<Button>(home, "button_debug").Visible));
                 Assert.Contains(DateTime.Now.Year.ToString(), Text("label_fecha_y_hora"));
                 lock (app.Sim.Lock)
                 {
@@ -40,6 +41,7 @@ namespace Configuracion.Tests
             finally
             {
                 app.Disconnect();
+                Assert.False(app.Ui(() => App.Get<Button>(app.Form.dlgHome, "button_debug").Visible));
                 lock (app.Sim.Lock)
                 {
                     var ir = app.Sim.InputRegisters;

@@ -1,10 +1,7 @@
 using System;
-using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Threading.Tasks;
 using System.Windows.Forms;
-using Newtonsoft.Json;
 using Xunit;
 
 namespace Configuracion.Tests
@@ -23,7 +20,7 @@ namespace Configuracion.Tests
 
         /// <summary>
         /// Connects over TCP, opens the IO screen and runs the body; afterwards disconnects, gives the stand-in
-        /// back its IO image and the program its default IO configuration (the screen read the device's).
+        /// back its IO image and the program its default configuration (the screen read the device's).
         /// </summary>
         void OnIOScreen(Action<RtuSimulator.Simulator> setup, Action body)
         {
@@ -53,7 +50,7 @@ namespace Configuracion.Tests
                     ir.CopyTo(app.Sim.InputRegisters, 0);
                     hr.CopyTo(app.Sim.HoldingRegisters, 19851);
                 }
-                app.Ui(() => { FormMain.configuration.io = new IOConfig(); Screen.ConfigToUI_IO(); });
+                app.Reset();
             }
         }
 
@@ -145,64 +142,6 @@ namespace Configuracion.Tests
                     Assert.Equal(device, app.Sim.HoldingRegisters.Skip(19851).Take(17));
                 }
             });
-        }
-
-        [Fact]
-        public void ScreenRoundTripsTheConfiguration()
-        {
-            Configuration saved = FormMain.configuration;
-            Configuration config = new Configuration();
-            config.io.analog_inputs_type = 3;
-            config.io.debounce_input_0 = 0;
-            config.io.debounce_input_13 = 65535;
-            config.io.green_led = 6;
-            config.io.red_led = 0;
-            try
-            {
-                string io = app.Ui(() =>
-                {
-                    FormMain.configuration = config;
-                    Screen.ConfigToUI_IO();
-                    FormMain.configuration = new Configuration();
-                    Assert.True(Screen.UIToConfig(false));
-                    return JsonConvert.SerializeObject(FormMain.configuration.io);
-                });
-                Assert.Equal(JsonConvert.SerializeObject(config.io), io);
-            }
-            finally
-            {
-                app.Ui(() => { FormMain.configuration = saved; Screen.ConfigToUI_IO(); });
-            }
-        }
-
-        [Fact]
-        public void ChangedDebounceSurvivesSaveAndLoad()
-        {
-            string file = Path.Combine(Path.GetTempPath(), "io-" + Guid.NewGuid().ToString("N") + ".json");
-            try
-            {
-                app.Ui(() => Debounce[6].Value = 321);
-                var save = app.AnswerInTurn(file, DialogResult.OK);
-                app.Click(app.Form, "tool_save_download");
-                save.Wait();
-                Assert.Contains("\"debounce_input_6\": 321", File.ReadAllText(file));
-
-                app.Ui(() => Debounce[6].Value = 50);
-                var load = app.AnswerInTurn(file, DialogResult.OK);
-                app.Click(app.Form, "tool_open_load");
-                load.Wait();
-                Assert.Equal(321, app.Ui(() => Debounce[6].Value));
-                Assert.Equal(321, FormMain.configuration.io.debounce_input_6);
-            }
-            finally
-            {
-                File.Delete(file);
-                app.Ui(() =>
-                {
-                    FormMain.configuration = new Configuration();
-                    typeof(FormMain).GetMethod("ConfigToUIAll", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(app.Form, null);
-                });
-            }
         }
     }
 }

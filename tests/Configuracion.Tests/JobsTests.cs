@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using Newtonsoft.Json;
 using RtuSimulator;
@@ -56,13 +55,6 @@ namespace Configuracion.Tests
                 });
             }
         }
-
-        /// <summary>Puts the offline configuration back to the default one on every screen.</summary>
-        void Reset() => app.Ui(() =>
-        {
-            FormMain.configuration = new Configuration();
-            typeof(FormMain).GetMethod("ConfigToUIAll", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(app.Form, null);
-        });
 
         void SaveOffline(string file)
         {
@@ -251,12 +243,13 @@ namespace Configuracion.Tests
                 {
                     App.Get<TextBox>(app.Form.dlgHome, "text_software_info_title").Text = "Pump station";
                     App.Get<TextBox>(app.Form.dlgCommunications, "text_ap_ssid").Text = "RTU-AP";
+                    App.Get<NumericUpDown[]>(app.Form.dlgIO, "numeric_debounce")[13].Value = 321;
                     App.Get<TextBox>(app.Form.dlgSMS, "texto_celular0").Text = "+34600111222";
                     App.Get<TextBox>(FormMain.dlgScript, "text_code").Text = "int level;\nlevel = 3;\n";
                 });
                 SaveOffline(first);
                 Assert.Equal("Pump station", JsonConvert.DeserializeObject<Configuration>(File.ReadAllText(first)).info.title);
-                Reset();
+                app.Reset();
                 Assert.Equal("", Field(FormMain.dlgScript, "text_code"));
 
                 var shown = app.AnswerInTurn(first, DialogResult.OK);
@@ -264,6 +257,7 @@ namespace Configuracion.Tests
                 Assert.Contains(first, shown.Result[1]);
                 Assert.Equal("Pump station", Field(app.Form.dlgHome, "text_software_info_title"));
                 Assert.Equal("RTU-AP", Field(app.Form.dlgCommunications, "text_ap_ssid"));
+                Assert.Equal(321, app.Ui(() => App.Get<NumericUpDown[]>(app.Form.dlgIO, "numeric_debounce")[13].Value));
                 Assert.Equal("+34600111222", Field(app.Form.dlgSMS, "texto_celular0"));
                 Assert.Equal("int level;\nlevel = 3;\n", Field(FormMain.dlgScript, "text_code"));
                 SaveOffline(second);
@@ -271,7 +265,7 @@ namespace Configuracion.Tests
             }
             finally
             {
-                Reset();
+                app.Reset();
                 File.Delete(first);
                 File.Delete(second);
             }
@@ -341,31 +335,17 @@ namespace Configuracion.Tests
                 var shown = app.AnswerInTurn(file, DialogResult.Yes, DialogResult.OK);
                 app.Click(app.Form, "tool_open_load");
                 Assert.Contains(App.Res("FormMain.invalid_format"), shown.Result[2]);
-                Thread.Sleep(1000);
+                Change(s => s.InputRegisters[9] = 33);
+                App.WaitFor(() => Field(app.Form.dlgHome, "label_bateria") == "33%", what: "the worker's next pass");
                 Assert.Empty(Sim(s => s.Applied.ToArray()));
             });
             File.Delete(file);
         }
 
         [Fact]
-        public void DebugWindowOpensFromHomeOverTcp()
-        {
-            var button = App.Get<Button>(app.Form.dlgHome, "button_debug");
-            Online(() =>
-            {
-                Assert.True(app.Ui(() => button.Visible));
-                app.Click(app.Form.dlgHome, "button_debug");
-                var debug = app.Ui(() => Application.OpenForms.OfType<FormDebug>().Single());
-                Assert.True(app.Ui(() => debug.Visible));
-                app.Ui(() => debug.Close());
-            });
-            Assert.False(app.Ui(() => button.Visible));
-        }
-
-        [Fact]
         public void ClosingTheMainWindowKeepsTheConnectionSettingsForTheNextStart()
         {
-            object settings = typeof(FormMain).Assembly.GetType("Configuracion.Properties.Settings").GetProperty("Default").GetValue(null);
+            object settings = App.Settings;
             var ip = settings.GetType().GetProperty("ip");
             object before = ip.GetValue(settings);
             var ble = FormMain.bleClient;

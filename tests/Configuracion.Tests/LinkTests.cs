@@ -26,7 +26,7 @@ namespace Configuracion.Tests
                 fill(Home);
             });
             app.Click(app.Form, "tool_connect");
-            App.WaitFor(() => !App.Worker.IsBusy, 30000, "the attempt to end");
+            App.WaitFor(() => !App.Worker.IsBusy, what: "the attempt to end");
         }
 
         [Fact]
@@ -51,6 +51,7 @@ namespace Configuracion.Tests
                 {
                     App.WaitFor(() => FirmwareLabel == "DIN V1 | 4.0.03", what: "Home over " + link.type);
                     Assert.Equal(link.port, app.Ui(() => App.Get<Label>(app.Form, "strip_port").Text));
+                    Assert.False(app.Ui(() => App.Get<Button>(Home, "button_debug").Visible));
                 }
                 finally
                 {
@@ -148,7 +149,7 @@ namespace Configuracion.Tests
         [Fact]
         public void AnOlderFirmwareIsUpdatedOverTcpAndANewerOneIsRefused()
         {
-            var settings = typeof(FormMain).Assembly.GetType("Configuracion.Properties.Settings").GetProperty("Default").GetValue(null);
+            var settings = App.Settings;
             var serverPort = settings.GetType().GetProperty("server_port");
             object saved = serverPort.GetValue(settings);
             int port = App.HttpPort + 8;

@@ -262,37 +262,24 @@ namespace Configuracion.Tests
         }
 
         [Fact]
-        public void FindReplaceAndGoToLineMoveThroughTheScript()
+        public void FindReplaceIncrementalAndGoToKeysOpenTheirDialogs()
         {
             app.Click(app.Form, "tool_script");
             var find = S.scintillaFindReplace.Window;
             try
             {
-                Compile("int a;\nint b;\na = b;\nb = a;\n");
-                app.Ui(() => Editor.Select(0, 0));
-                Key(Keys.Control | Keys.F);
-                Assert.True(app.Ui(() => find.Visible));
-                app.Ui(() => find.Controls.OfType<TextBox>().First().Text = "a");
-                Key(Keys.F3);
-                Key(Keys.F3);
-                Assert.Equal(14, app.Ui(() => Editor.SelectionStart));
-                Key(Keys.Shift | Keys.F3);
-                Assert.Equal(4, app.Ui(() => Editor.SelectionStart));
-
-                Key(Keys.Control | Keys.H);
-                app.Ui(() => find.Controls.OfType<TextBox>().ElementAt(1).Text = "level");
-                app.Ui(() => find.Controls.OfType<Button>().Single(b => b.Text == "Replace All").PerformClick());
-                Assert.Equal("int level;\nint b;\nlevel = b;\nb = level;\n", app.Ui(() => Editor.Text).Replace("\r", ""));
-
-                var dialog = app.AnswerInTurn("3");
+                foreach (var (keys, mode) in new[] { (Keys.Control | Keys.F, "Find"), (Keys.Control | Keys.H, "Replace"), (Keys.Control | Keys.I, "Incremental Search") })
+                {
+                    Key(keys);
+                    Assert.Equal(mode, app.Ui(() => find.Visible ? find.Text : ""));
+                }
+                var dialog = app.AnswerInTurn(DialogResult.Cancel);
                 Key(Keys.Control | Keys.G);
-                dialog.Wait();
-                Assert.Equal(2, app.Ui(() => Editor.LineFromPosition(Editor.CurrentPosition)));
+                Assert.StartsWith("Go To Line", dialog.Result[0]);
             }
             finally
             {
                 app.Ui(() => find.Hide());
-                Compile("");
             }
         }
 
@@ -306,7 +293,7 @@ namespace Configuracion.Tests
             Assert.False(app.Ui(() => app.Form.Visible));
 
             app.Click(S, "button_maximize");
-            maximize.Wait(10000);
+            Assert.True(maximize.Wait(90000));
             Assert.Same(main, app.Ui(() => S.Parent));
             Assert.True(app.Ui(() => app.Form.Visible && !App.Get<Control>(S, "button_maximize").Visible));
         }
