@@ -543,13 +543,13 @@ namespace Configuracion
 
                 if (Modbus.firmwareVersion > 4003)
                 {
-                    MessageBox.Show(string.Format(Properties.Resources.FormMain_newer_firmware_on_rtux, Modbus.firmwareVersion.ToString()), Properties.Resources.Global_attention, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    this.Invoke((MethodInvoker)delegate { MessageBox.Show(string.Format(Properties.Resources.FormMain_newer_firmware_on_rtux, Modbus.firmwareVersion.ToString()), Properties.Resources.Global_attention, MessageBoxButtons.OK, MessageBoxIcon.Warning); });
                     return false;
 
                 }
                 else if (Modbus.firmwareVersion < 4003)
                 {
-                    if (MessageBox.Show(string.Format(Properties.Resources.FormMain_firmware_update_necessary, Modbus.firmwareVersion.ToString()), Properties.Resources.Global_attention, MessageBoxButtons.YesNo, MessageBoxIcon.Warning) != DialogResult.Yes)
+                    if ((DialogResult)this.Invoke((Func<DialogResult>)(() => MessageBox.Show(string.Format(Properties.Resources.FormMain_firmware_update_necessary, Modbus.firmwareVersion.ToString()), Properties.Resources.Global_attention, MessageBoxButtons.YesNo, MessageBoxIcon.Warning))) != DialogResult.Yes)
                     {
                         return false;
                     }
@@ -570,7 +570,7 @@ namespace Configuracion
            
             if (Modbus.connection.connection_type != ModbusInterface.ConnectionType.TCP_CONNECTION)
             {
-                MessageBox.Show(Properties.Resources.FormMain_update_not_possible, Properties.Resources.Global_error, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                this.Invoke((MethodInvoker)delegate { MessageBox.Show(Properties.Resources.FormMain_update_not_possible, Properties.Resources.Global_error, MessageBoxButtons.OK, MessageBoxIcon.Error); });
                 return false;
             }
 
@@ -605,7 +605,7 @@ namespace Configuracion
 
                 if (!SpinWait.SpinUntil(() => { return listener.Pending(); }, 10000))
                 {
-                    MessageBox.Show(Properties.Resources.FormMain_update_no_connection, Properties.Resources.Global_error, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    this.Invoke((MethodInvoker)delegate { MessageBox.Show(Properties.Resources.FormMain_update_no_connection, Properties.Resources.Global_error, MessageBoxButtons.OK, MessageBoxIcon.Error); });
                     listener.Stop();
                     return false;
                 }
@@ -671,7 +671,7 @@ namespace Configuracion
                 sender.Close();
                 listener.Stop();
 
-                MessageBox.Show(Properties.Resources.FormMain_update_successful, Properties.Resources.Global_success, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                this.Invoke((MethodInvoker)delegate { MessageBox.Show(Properties.Resources.FormMain_update_successful, Properties.Resources.Global_success, MessageBoxButtons.OK, MessageBoxIcon.Information); });
 
                 this.Invoke((MethodInvoker)delegate {
                     strip_connection.Text = Properties.Resources.STRIP_FIRMWARE_UPGRADE_SUCCESSFUL;
@@ -681,7 +681,7 @@ namespace Configuracion
             }
             catch
             {
-                MessageBox.Show(Properties.Resources.FormMain_update_failed, Properties.Resources.Global_error, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                this.Invoke((MethodInvoker)delegate { MessageBox.Show(Properties.Resources.FormMain_update_failed, Properties.Resources.Global_error, MessageBoxButtons.OK, MessageBoxIcon.Error); });
                 return false;
             }
         }
@@ -717,7 +717,7 @@ namespace Configuracion
                         return true;
                     }
 
-                    MessageBox.Show(Application.OpenForms[0], Properties.Resources.Global_wrong_password, Properties.Resources.Global_error);
+                    this.Invoke((MethodInvoker)delegate { MessageBox.Show(Application.OpenForms[0], Properties.Resources.Global_wrong_password, Properties.Resources.Global_error); });
                 }
             }
             catch
@@ -783,11 +783,11 @@ namespace Configuracion
                                     {
                                         if (login != login_confirmed)
                                         {
-                                            MessageBox.Show(Application.OpenForms[0], Properties.Resources.FormMain_login_mismatch, Properties.Resources.Global_error, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                            this.Invoke((MethodInvoker)delegate { MessageBox.Show(Application.OpenForms[0], Properties.Resources.FormMain_login_mismatch, Properties.Resources.Global_error, MessageBoxButtons.OK, MessageBoxIcon.Error); });
                                         }
                                         else if (login.Length >= 16)
                                         {
-                                            MessageBox.Show(Application.OpenForms[0], Properties.Resources.FormMain_login_too_long, Properties.Resources.Global_error, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                            this.Invoke((MethodInvoker)delegate { MessageBox.Show(Application.OpenForms[0], Properties.Resources.FormMain_login_too_long, Properties.Resources.Global_error, MessageBoxButtons.OK, MessageBoxIcon.Error); });
                                         }
                                         else
                                         {
@@ -798,7 +798,7 @@ namespace Configuracion
                                             byte_login[8] = 1;
                                             Modbus.WriteMultipleRegisters(slave_id, 20243, byte_login);
                                             Modbus.WriteSingleRegister(slave_id, 82, 0);
-                                            MessageBox.Show(Application.OpenForms[0], Properties.Resources.FormMain_login_changed, Properties.Resources.Global_success, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                                            this.Invoke((MethodInvoker)delegate { MessageBox.Show(Application.OpenForms[0], Properties.Resources.FormMain_login_changed, Properties.Resources.Global_success, MessageBoxButtons.OK, MessageBoxIcon.Information); });
                                         }
                                     }
                                 }
@@ -833,7 +833,7 @@ namespace Configuracion
                                 {
                                     strip_connection.Text = Properties.Resources.STRIP_CONECTADO;
                                 });
-                                MessageBox.Show(Application.OpenForms[0], Properties.Resources.FormMain_config_download_successful, Properties.Resources.Global_success, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                                this.Invoke((MethodInvoker)delegate { MessageBox.Show(Application.OpenForms[0], Properties.Resources.FormMain_config_download_successful, Properties.Resources.Global_success, MessageBoxButtons.OK, MessageBoxIcon.Information); });
                             }
                             else if (upload_configuration) //Upload data
                             {
@@ -2041,7 +2041,7 @@ namespace Configuracion
             }
             catch (Exception ex)
             {
-                MessageBox.Show(ex.ToString());
+                this.Invoke((MethodInvoker)delegate { MessageBox.Show(ex.ToString()); });
             }
         }
         /// <summary>
@@ -2700,6 +2700,14 @@ namespace Configuracion
         /// </summary>
         private static DialogResult ShowInputSecurityCodeDialog(ref string input, string title)
         {
+            if (Application.OpenForms[0].InvokeRequired) //asked by the connection worker: the box is made and shown on the UI thread
+            {
+                string text = input;
+                DialogResult shown = (DialogResult)Application.OpenForms[0].Invoke((Func<DialogResult>)(() => ShowInputSecurityCodeDialog(ref text, title)));
+                input = text;
+                return shown;
+            }
+
             Size size = new Size(250, 70);
             Form inputBox = new Form()
             {
