@@ -327,8 +327,9 @@ namespace Configuracion
                 string content = File.ReadAllText(dialog.FileName);
                 try
                 {
-                    configuration = JsonConvert.DeserializeObject<Configuration>(content);
-                    configuration.RecoverJsonData();
+                    Configuration loaded = JsonConvert.DeserializeObject<Configuration>(content);
+                    loaded.RecoverJsonData();
+                    configuration = loaded;
                 }
                 catch (Exception except)
                 {
@@ -554,7 +555,7 @@ namespace Configuracion
                         return false;
                     }
 
-                    processFrimwareUpgrade();
+                    return processFrimwareUpgrade();
                 }
 
                 return true;
@@ -841,8 +842,9 @@ namespace Configuracion
                                 string content = File.ReadAllText(configuration_file_path);
                                 try
                                 {
-                                    configuration = JsonConvert.DeserializeObject<Configuration>(content);
-                                    configuration.RecoverJsonData();
+                                    Configuration loaded = JsonConvert.DeserializeObject<Configuration>(content);
+                                    loaded.RecoverJsonData();
+                                    configuration = loaded;
                                 }
                                 catch
                                 {
@@ -2042,6 +2044,7 @@ namespace Configuracion
             catch (Exception ex)
             {
                 this.Invoke((MethodInvoker)delegate { MessageBox.Show(ex.ToString()); });
+                throw;
             }
         }
         /// <summary>
@@ -2751,6 +2754,7 @@ namespace Configuracion
 
             DialogResult result = inputBox.ShowDialog(Application.OpenForms[0]);
             input = textBox.Text;
+            inputBox.Dispose();
             return result;
         }
         #endregion

@@ -343,7 +343,7 @@ namespace Configuracion
             // 
             resources.ApplyResources(this.numeric_portMQTT, "numeric_portMQTT");
             this.numeric_portMQTT.Maximum = new decimal(new int[] {
-            1000000,
+            65535,
             0,
             0,
             0});

@@ -187,11 +187,10 @@ namespace Configuracion
         private void numeric_register_to_ValueChanged(object sender, EventArgs e)
         {
             // The upper bound is limited to the current log count; this runs before the equality
-            // check, so the clamp can itself make both bounds equal and then move the upper one
-            // up.
+            // check, which moves the upper one up only while that stays within the count.
             if (numeric_register_to.Value > log_count)
                 numeric_register_to.Value = log_count;
-            if (numeric_register_to.Value == numeric_register_from.Value)
+            if (numeric_register_to.Value == numeric_register_from.Value && numeric_register_from.Value < log_count)
                 numeric_register_to.Value = numeric_register_from.Value + 1;
         }
 

@@ -17,7 +17,7 @@ namespace Configuracion
         public int conectionClass = 1; // Class A
 
         public string devaddr = "01020A0B";
-        public string appeui = "001122334455667788";
+        public string appeui = "0011223344556677";
         /// <summary>
         /// Session keys and devaddr are hex strings: 32 hex characters for 128-bit keys, 8 for the
         /// address.

@@ -208,7 +208,7 @@ namespace Configuracion
             bytes.Add(GetHighByte(address));
             bytes.Add(GetLowByte(address));
 
-            // Coil ON is sent as FF 00 and OFF as 00 00; the reply is only checked for null.
+            // Coil ON is sent as FF 00 and OFF as 00 00.
             if (value)
             {
                 bytes.Add(255);
@@ -224,6 +224,10 @@ namespace Configuracion
             if (response == null)
             {
                 throw new Exception("Device is offline or wrong DeviceID");
+            }
+            if (response[0] != slave || response[1] != (byte)ModbusFunction.WriteSingleCoil)
+            {
+                throw new Exception("Bad message");
             }
         }
 
@@ -250,6 +254,10 @@ namespace Configuracion
             {
                 throw new Exception("Device is offline or wrong DeviceID");
             }
+            if (response[0] != slave || response[1] != (byte)ModbusFunction.WriteMultipleRegisters)
+            {
+                throw new Exception("Bad message");
+            }
         }
 
         public void WriteSingleRegister(byte slave, ushort address, ushort value)
@@ -266,6 +274,10 @@ namespace Configuracion
             if (response == null)
             {
                 throw new Exception("Device is offline or wrong DeviceID");
+            }
+            if (response[0] != slave || response[1] != (byte)ModbusFunction.WriteSingleRegister)
+            {
+                throw new Exception("Bad message");
             }
         }
 
@@ -288,6 +300,10 @@ namespace Configuracion
             if (response == null)
             {
                 throw new Exception("Device is offline or wrong DeviceID");
+            }
+            if (response[0] != slave || response[1] != (byte)ModbusFunction.MaskWriteRegister)
+            {
+                throw new Exception("Bad message");
             }
         }
 

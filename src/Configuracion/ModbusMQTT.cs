@@ -103,8 +103,8 @@ namespace Configuracion {
         }
 
         /// <summary>
-        /// Any message on a subscribed topic overwrites the previous payload, so a stale or
-        /// unrelated message can be taken as the reply to the next request.
+        /// Any message on a subscribed topic overwrites the previous payload, so an unrelated
+        /// message that arrives while a request waits can be taken as its reply.
         /// </summary>
         private static Task MessageReceivedAsync(MQTTnet.Client.MqttApplicationMessageReceivedEventArgs args)
         {
@@ -131,6 +131,7 @@ namespace Configuracion {
 
                 JavaScriptSerializer json = new JavaScriptSerializer();
                 string response = json.Serialize(jsonRequest);
+                _dataReceived = false;
                 await _mqttManagedClient.EnqueueAsync(rpcTopic, response, MQTTnet.Protocol.MqttQualityOfServiceLevel.AtMostOnce);
 
                 // Blocks the calling thread for up to five seconds instead of awaiting, so a call
@@ -156,6 +157,7 @@ namespace Configuracion {
                 string b64 = Convert.ToBase64String(message.ToArray());
                 string strToPublish = "modbus"+"|" + b64;
 
+                _dataReceived = false;
                 await _mqttManagedClient.EnqueueAsync(rpcTopic, strToPublish, MQTTnet.Protocol.MqttQualityOfServiceLevel.AtMostOnce);
 
                 SpinWait.SpinUntil(() => _dataReceived, 5000);
@@ -372,6 +374,10 @@ namespace Configuracion {
             if (reply == null) {
                 throw new Exception("Device is offline or wrong DeviceID");
             }
+            if (reply[0] != slave || reply[1] != (byte)ModbusFunction.WriteSingleCoil)
+            {
+                throw new Exception("Bad message");
+            }
         }
 
         public async Task WriteMultipleRegisters(byte slave, ushort address, ushort[] data)
@@ -396,6 +402,10 @@ namespace Configuracion {
             if (reply == null) {
                 throw new Exception("Device is offline or wrong DeviceID");
             }
+            if (reply[0] != slave || reply[1] != (byte)ModbusFunction.WriteMultipleRegisters)
+            {
+                throw new Exception("Bad message");
+            }
         }
 
         public async Task WriteSingleRegister(byte slave, ushort address, ushort value)
@@ -411,6 +421,10 @@ namespace Configuracion {
             byte[] reply = await PublishAsync(packageToSend);
             if (reply == null) {
                 throw new Exception("Device is offline or wrong DeviceID");
+            }
+            if (reply[0] != slave || reply[1] != (byte)ModbusFunction.WriteSingleRegister)
+            {
+                throw new Exception("Bad message");
             }
         }
         /// <summary>
@@ -432,6 +446,10 @@ namespace Configuracion {
             if (reply == null) {
                 throw new Exception("Device is offline or wrong DeviceID");
             }            
+            if (reply[0] != slave || reply[1] != (byte)ModbusFunction.MaskWriteRegister)
+            {
+                throw new Exception("Bad message");
+            }
         }
         public async Task<UInt16[]> ReadWriteMultipleRegisters(byte slave, ushort read_address, ushort length_to_read, ushort write_address, ushort[] write_data)
         {

@@ -75,6 +75,8 @@ namespace Configuracion
 
                 var httpClientLogin = new HttpClient();
                 var responseLogin = await httpClientLogin.PostAsync(loginUrl, jsonContent);
+                // A rejected login (an HTTP error status) throws here and returns false.
+                responseLogin.EnsureSuccessStatusCode();
 
                 var responseString = await responseLogin.Content.ReadAsStringAsync();
 
@@ -82,8 +84,7 @@ namespace Configuracion
                 LoginResponseJSON responseLoginJSON = reader.Deserialize<LoginResponseJSON>(responseString);
 
                 
-                // The token is taken without checking the HTTP status, so a rejected login can
-                // still store a null token and return true. The refresh token is never used.
+                // The refresh token is never used.
                 this.token = responseLoginJSON.token;
 
                 this.server = url;
@@ -260,6 +261,10 @@ namespace Configuracion
             if (reply == null) {
                 throw new Exception("Device is offline or wrong DeviceID");
             }
+            if (reply[0] != slave || reply[1] != (byte)ModbusFunction.WriteSingleCoil)
+            {
+                throw new Exception("Bad message");
+            }
         }
 
         public async Task WriteMultipleRegisters(byte slave, ushort address, ushort[] data)
@@ -283,6 +288,10 @@ namespace Configuracion
             if (reply == null) {
                 throw new Exception("Device is offline or wrong DeviceID");
             }
+            if (reply[0] != slave || reply[1] != (byte)ModbusFunction.WriteMultipleRegisters)
+            {
+                throw new Exception("Bad message");
+            }
         }
 
         public async Task WriteSingleRegister(byte slave, ushort address, ushort value)
@@ -299,6 +308,10 @@ namespace Configuracion
             if (reply == null) {
                 throw new Exception("Device is offline or wrong DeviceID");
             }            
+            if (reply[0] != slave || reply[1] != (byte)ModbusFunction.WriteSingleRegister)
+            {
+                throw new Exception("Bad message");
+            }
         }
         public async Task MaskWriteRegister(byte slave, ushort address, ushort and, ushort or)
         {
@@ -316,6 +329,10 @@ namespace Configuracion
             if (reply == null) {
                 throw new Exception("Device is offline or wrong DeviceID");
             }            
+            if (reply[0] != slave || reply[1] != (byte)ModbusFunction.MaskWriteRegister)
+            {
+                throw new Exception("Bad message");
+            }
         }
         public async Task<UInt16[]> ReadWriteMultipleRegisters(byte slave, ushort read_address, ushort length_to_read, ushort write_address, ushort[] write_data)
         {
@@ -380,11 +397,15 @@ namespace Configuracion
                 jsonContent.Headers.Add("X-Authorization", "Bearer "+this.token);
 
                 // A new HttpClient for every request means each call opens its own connection.
-                var httpClient = new HttpClient();
-                httpClient.Timeout = new TimeSpan(0, 0, 10);
-                var response = await httpClient.PostAsync(url, jsonContent);
-
-                var responseString = await response.Content.ReadAsStringAsync();
+                string responseString;
+                using (var httpClient = new HttpClient())
+                {
+                    httpClient.Timeout = new TimeSpan(0, 0, 10);
+                    using (var response = await httpClient.PostAsync(url, jsonContent))
+                    {
+                        responseString = await response.Content.ReadAsStringAsync();
+                    }
+                }
 
                 // Error responses are parsed too; with no "reply" field FromBase64String gets null
                 // and throws, and the catch turns that into a null return.

@@ -263,8 +263,8 @@ namespace Configuracion
                 valvarioCParser.ProgramContext tree = parser.program();
 
                 // Parse errors are detected only through rows written to the grid by the error
-                // listener.
-                if (grid_result.Rows.Count > 0)
+                // listener, which writes none (and the grid keeps older rows) without UI updates.
+                if (_compile_updating_ui && grid_result.Rows.Count > 0)
                 {
                     // Unless errors are ignored, the caret jumps to the line in the first grid
                     // row.
@@ -291,7 +291,7 @@ namespace Configuracion
                 if (_task_count > 16)
                     AddErrorToGrid(string.Format(Properties.Resources.Script_max_tasks_reached, 16), -1);
 
-                if (grid_result.Rows.Count > 0)
+                if (_compile_updating_ui && grid_result.Rows.Count > 0)
                 {
                     if (ignore_parse_errors == false)
                         Grid_result_CellDoubleClick(null, new DataGridViewCellEventArgs(0, 0));

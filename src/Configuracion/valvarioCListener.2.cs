@@ -374,9 +374,8 @@ namespace Configuracion
                 string _destination = queryParams[0];
                 _destination = _destination.ToLower();
 
-                // Counts the queries already in the global configuration, not the local queries
-                // list.
-                if (FormMain.configuration.script.queries.Count == (int)Configuration.ScriptConfiguration.Query.NAMING.QUERY_ID_MAX)
+                // Counts the queries this compile has declared so far.
+                if (queries.Count == (int)Configuration.ScriptConfiguration.Query.NAMING.QUERY_ID_MAX)
                 {
                     AddErrorToGrid(String.Format(Resources.Script_too_many_queries, (int)Configuration.ScriptConfiguration.Query.NAMING.QUERY_ID_MAX), line);
                     return;
@@ -546,7 +545,7 @@ namespace Configuracion
                 // Number of registers to transfer. Example: a 4-element float array at 2 registers
                 // per float gives 8.
                 _query.length = (byte)(_var.length * _var.Size_in_registers);
-                FormMain.configuration.script.queries.Add(_query);
+                queries.Add(_query);
             }
             catch
             {
@@ -1992,8 +1991,17 @@ namespace Configuracion
             // here.
             _instructions.AddRange(_instructionsExp1[_expression1NestingLevel]);
             RemoveLastExpression1();
-            _instructions.Add(new Instruction(Instruction.Type.INSTR_STORE, ""));
-            _instructions[_instructions.Count - 1].InstructionByte(var.address, var.system, var.var_type, "ST " + var.name + "(" + var.address.ToString() + ")");
+            // Bit aliases store a single bit, using the bit fixed at alias time.
+            if (var.bit != -1)
+            {
+                _instructions.Add(new Instruction(Instruction.Type.INSTR_SET_BIT_VARIABLE, ""));
+                _instructions[_instructions.Count - 1].InstructionBit(var.address, var.system, var.bit, var.var_type, "STBIT " + var.name + "(" + var.address.ToString() + ")." + var.bit.ToString());
+            }
+            else
+            {
+                _instructions.Add(new Instruction(Instruction.Type.INSTR_STORE, ""));
+                _instructions[_instructions.Count - 1].InstructionByte(var.address, var.system, var.var_type, "ST " + var.name + "(" + var.address.ToString() + ")");
+            }
             AddAssignmentInstructionsRange(_instructions);
         }
         public override void ExitASSIGNMENT_COMPOUND_VAR([NotNull] valvarioCParser.ASSIGNMENT_COMPOUND_VARContext context)
@@ -2029,12 +2037,12 @@ namespace Configuracion
                 return;
             }
 
-            _instructions.AddRange(_instructionsExp1[_expression1NestingLevel]);
-            RemoveLastExpression1();
-            // The stack holds the right-hand side with the current value on top, so the operator
+            // The stack holds the current value with the right-hand side on top, so the operator
             // applies as current op rhs.
             _instructions.Add(new Instruction(Instruction.Type.INSTR_LOAD, ""));
             _instructions[_instructions.Count - 1].InstructionByte(var.address, var.system, var.var_type, "LD " + variable_name + "(" + var.address.ToString() + ")");
+            _instructions.AddRange(_instructionsExp1[_expression1NestingLevel]);
+            RemoveLastExpression1();
             if (operator_name == "+")
             {
                 _instructions.Add(new Instruction(Instruction.Type.INSTR_ADD, "ADD"));
@@ -3818,10 +3826,16 @@ namespace Configuracion
                 _instructions.Add(new Instruction(Instruction.Type.INSTR_MUL, "MUL"));
                 _instructions.Add(new Instruction(Instruction.Type.INSTR_ADD, "ADD"));
 
-                // In log/report this adds the base address to the flat index without scaling for
-                // 32-bit types.
+                // In log/report this adds the base address to the flat index, doubled for 32-bit
+                // types.
                 if (_compilingLogReport)
                 {
+                    if (_variable.Is_32_bits)
+                    {
+                        _instructions.Add(new Instruction(Instruction.Type.INSTR_LDL, ""));
+                        _instructions[_instructions.Count - 1].InstructionConstant(2, "LDL 2");
+                        _instructions.Add(new Instruction(Instruction.Type.INSTR_MUL, "MUL"));
+                    }
                     _instructions.Add(new Instruction(Instruction.Type.INSTR_LDL, ""));
                     _instructions[_instructions.Count - 1].InstructionConstant((uint)_variable.address, "LDL &" + _variable.name+"[expr1,expr2]");
                     _instructions.Add(new Instruction(Instruction.Type.INSTR_ADD, "ADD"));
@@ -3948,7 +3962,9 @@ namespace Configuracion
             string value = context.children[0].GetText();
             if (_constantDeclaration)
             {
-                AddConstant(_constantName, value);
+                string error_name = AddConstant(_constantName, value);
+                if (error_name != null)
+                    AddErrorToGrid(error_name, context.Start.Line);
                 _constantDeclaration = false;
                 return;
             }
@@ -3962,7 +3978,9 @@ namespace Configuracion
             string value = context.children[0].GetText() + context.children[1].GetText();
             if (_constantDeclaration)
             {
-                AddConstant(_constantName, value);
+                string error_name = AddConstant(_constantName, value);
+                if (error_name != null)
+                    AddErrorToGrid(error_name, context.Start.Line);
                 _constantDeclaration = false;
                 return;
             }
@@ -4041,7 +4059,7 @@ namespace Configuracion
         }
         /// <summary>
         /// Emits the argument code in reverse order, so the first argument ends up on top, then the
-        /// call. An error return skips the nesting decrement below.
+        /// call.
         /// </summary>
         public override void ExitFUNCTION([NotNull] valvarioCParser.FUNCTIONContext context)
         {
@@ -4058,6 +4076,8 @@ namespace Configuracion
             if (ValidateFunctionParameterCount(name, parameter_count) == false)
             {
                 AddErrorToGrid(String.Format(Resources.Script_invalid_function,name), context.Start.Line);
+                _functionNestingLevel--;
+                _compilingLogReport = false;
                 return;
             }
             if(_compiledFunctionParameters[_functionNestingLevel].Count == parameter_count)
@@ -4070,6 +4090,8 @@ namespace Configuracion
             else
             {
                 AddErrorToGrid(String.Format(Resources.Script_invalid_function, name), context.Start.Line);
+                _functionNestingLevel--;
+                _compilingLogReport = false;
                 return;
             }
             _functionNestingLevel--;
@@ -4280,16 +4302,15 @@ namespace Configuracion
         }
 
         /// <summary>
-        /// A call used as a statement discards its result. Inside a task, wait, delay and
-        /// delay_loop get no POP here, since ExitFUNCTION handles them.
+        /// A call used as a statement discards its result. wait, delay and delay_loop get no POP
+        /// here, since ExitFUNCTION handles them.
         /// </summary>
         public override void ExitFUNCTION_STATEMENT([NotNull] valvarioCParser.FUNCTION_STATEMENTContext context)
         {
             List<Instruction> _instructions = new List<Instruction>();
-            if (_current_task == -1 || (
-                   (_lastFunction.function_index!=(int)Function.Id.FUNCTION_ID_WAIT) && 
-                   (_lastFunction.function_index!=(int)Function.Id.FUNCTION_ID_DELAY) &&
-                   (_lastFunction.function_index!=(int)Function.Id.FUNCTION_ID_DELAY_LOOP)))
+            if ((_lastFunction.function_index!=(int)Function.Id.FUNCTION_ID_WAIT) && 
+                (_lastFunction.function_index!=(int)Function.Id.FUNCTION_ID_DELAY) &&
+                (_lastFunction.function_index!=(int)Function.Id.FUNCTION_ID_DELAY_LOOP))
             {
                 _instructions.Add(new Instruction(Instruction.Type.INSTR_POP, "POP"));
             }

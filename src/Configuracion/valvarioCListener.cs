@@ -341,10 +341,9 @@ namespace Configuracion
                 else if (this.text.Contains("."))
                 {
                     this.type = Tipo.FLOAT;
-                    // Floats are stored as their raw IEEE-754 bit pattern. Convert.ToSingle uses
-                    // the current culture, so the meaning of "." depends on the machine's decimal
-                    // separator.
-                    byte[] bytes = BitConverter.GetBytes(Convert.ToSingle(this.text));
+                    // Floats are stored as their raw IEEE-754 bit pattern. The script's decimal
+                    // separator is "." whatever the machine's culture.
+                    byte[] bytes = BitConverter.GetBytes(Convert.ToSingle(this.text, System.Globalization.CultureInfo.InvariantCulture));
                     this.value = BitConverter.ToUInt32(bytes, 0);
                 }
                 else if (this.text.StartsWith("-"))

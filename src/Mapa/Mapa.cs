@@ -30,9 +30,10 @@ namespace Mapa
         /// </summary>
         public const int SIZE_MODBUS_HOLDING_REGISTERS_RTC = 2000;
         /// <summary>
-        /// Register count for the configuration block that starts at HR_SLAVE_ID = 4000.
+        /// Register count for the configuration block that starts at HR_SLAVE_ID = 4000 and ends
+        /// with HR_LORA_APPLY_CHANGES = 20326.
         /// </summary>
-        public const int SIZE_MODBUS_HOLDING_REGISTERS_PROTECTED = 17327;
+        public const int SIZE_MODBUS_HOLDING_REGISTERS_PROTECTED = 16327;
 
 
         #region MAPA EN MEMORIA

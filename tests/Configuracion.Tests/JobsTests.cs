@@ -173,6 +173,17 @@ namespace Configuracion.Tests
                 app.Click(log, "button_download_recent_log");
                 App.WaitFor(() => !log.update_log_interval, what: "the range download");
                 Assert.Equal(new[] { "1;;flow;12.5", "2;X;pump_hours;1234" }, Rows());
+
+                // An upper bound past the count, with the lower one at the count, stops at the count.
+                var bounds = app.Ui(() =>
+                {
+                    App.Get<NumericUpDown>(log, "numeric_register_from").Value = 1;
+                    App.Get<NumericUpDown>(log, "numeric_register_to").Value = 2;
+                    App.Get<NumericUpDown>(log, "numeric_register_from").Value = 3;
+                    App.Get<NumericUpDown>(log, "numeric_register_to").Value = 5;
+                    return (App.Get<NumericUpDown>(log, "numeric_register_from").Value, App.Get<NumericUpDown>(log, "numeric_register_to").Value);
+                });
+                Assert.Equal((3m, 3m), bounds);
             });
             File.Delete(csv);
         }
@@ -237,6 +248,7 @@ namespace Configuracion.Tests
         public void ConfigurationFileSavedOfflineLoadsBackIntoEveryScreen()
         {
             string first = Temp(".json"), second = Temp(".json");
+            const string code = "slave(modbus_rs485_ext1, 1, 10, big_endian);\nuint level = query(holding_registers, 100, r);\nlevel = 3;\n";
             try
             {
                 app.Ui(() =>
@@ -245,7 +257,7 @@ namespace Configuracion.Tests
                     App.Get<TextBox>(app.Form.dlgCommunications, "text_ap_ssid").Text = "RTU-AP";
                     App.Get<NumericUpDown[]>(app.Form.dlgIO, "numeric_debounce")[13].Value = 321;
                     App.Get<TextBox>(app.Form.dlgSMS, "texto_celular0").Text = "+34600111222";
-                    App.Get<TextBox>(FormMain.dlgScript, "text_code").Text = "int level;\nlevel = 3;\n";
+                    App.Get<TextBox>(FormMain.dlgScript, "text_code").Text = code;
                 });
                 SaveOffline(first);
                 Assert.Equal("Pump station", JsonConvert.DeserializeObject<Configuration>(File.ReadAllText(first)).info.title);
@@ -259,7 +271,8 @@ namespace Configuracion.Tests
                 Assert.Equal("RTU-AP", Field(app.Form.dlgCommunications, "text_ap_ssid"));
                 Assert.Equal(321, app.Ui(() => App.Get<NumericUpDown[]>(app.Form.dlgIO, "numeric_debounce")[13].Value));
                 Assert.Equal("+34600111222", Field(app.Form.dlgSMS, "texto_celular0"));
-                Assert.Equal("int level;\nlevel = 3;\n", Field(FormMain.dlgScript, "text_code"));
+                Assert.Equal(code, Field(FormMain.dlgScript, "text_code"));
+                Assert.Single(FormMain.configuration.script.queries);
                 SaveOffline(second);
                 Assert.Equal(File.ReadAllText(first), File.ReadAllText(second));
             }

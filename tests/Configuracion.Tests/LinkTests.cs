@@ -90,6 +90,47 @@ namespace Configuracion.Tests
             Attempt(ConnectionType.TELEMETRY_CONNECTION, home => TelemetryFill(home, "wrong"));
             Assert.False(FormMain.is_connected);
             Assert.Equal("Disconnected", app.Ui(() => App.Get<Label>(app.Form, "strip_connection").Text));
+            Assert.False(Telemetry("wrong").BeginConnect());
+        }
+
+        static CustomModbus Telemetry(string password) => new CustomModbus { connection = new ConnectionConfiguration
+        {
+            connection_type = ConnectionType.TELEMETRY_CONNECTION, url = "http://127.0.0.1:" + App.HttpPort, username = "operator", password = password, device = "rtu-sim",
+        } };
+
+        [Fact]
+        public void AWriteTheControllerRefusesAndALateReplyReachNoOtherCall()
+        {
+            var mqtt = new CustomModbus { connection = new ConnectionConfiguration
+            {
+                connection_type = ConnectionType.MQTT_CONNECTION, url = "127.0.0.1", port = 1883, topic = App.MqttTopic,
+            } };
+            var telemetry = Telemetry("rtu-sim");
+            Assert.True(mqtt.BeginConnect() && telemetry.BeginConnect());
+            try
+            {
+                // The configuration registers are locked (HR82): the controller answers an exception.
+                foreach (var link in new[] { telemetry, mqtt })
+                {
+                    Assert.ThrowsAny<Exception>(() => link.WriteSingleRegister(1, 4001, 5));
+                }
+                lock (app.Sim.Lock) { app.Sim.HoldingRegisters[100] = 111; app.Sim.HoldingRegisters[200] = 222; }
+
+                // A reply that comes after its request timed out is not taken as the next one's.
+                System.Threading.Tasks.Task<ushort[]> late;
+                lock (app.Sim.Lock)
+                {
+                    late = System.Threading.Tasks.Task.Run(() => mqtt.ReadHoldingRegisters(1, 100, 1));
+                    Assert.ThrowsAny<Exception>(() => late.Wait(20000));
+                }
+                System.Threading.Thread.Sleep(1000);
+                Assert.Equal(new ushort[] { 222 }, mqtt.ReadHoldingRegisters(1, 200, 1));
+            }
+            finally
+            {
+                mqtt.Disconnect();
+                lock (app.Sim.Lock) { app.Sim.HoldingRegisters[100] = 0; app.Sim.HoldingRegisters[200] = 0; }
+            }
         }
 
         [Fact]

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using System.Threading.Tasks;
@@ -122,16 +123,35 @@ namespace Configuracion.Tests
         }
 
         [Fact]
-        public void CompoundAssignmentsLoadApplyTheOperatorAndStore()
+        public void AssignmentsCallsAndLogsCompileToTheirInstructions()
         {
             app.Click(app.Form, "tool_script");
             try
             {
-                Compile("int x;\nint v[3];\nint t[2, 2];\nx += 2;\nv[x] -= 1;\nt[x, 1] ^= 3;\n");
-                Assert.Equal(App.Res("Script.compile_success") + "@", Rows()[0]);
-                Assert.Equal("LDL 2|LD x(0)|ADD|ST x(0)|LD x(0)|LDL 3|MOD|CP|LDI v(1)|LDL 1|SUB|FLIP|STI v(1)|" +
-                    "LDL 1|LD x(0)|LDL 2|MOD|LDL 2|MUL|ADD|CP|LDI t(4)|LDL 3|XOR|FLIP|STI t(4)|END",
-                    string.Join("|", FormMain.configuration.script.asm.Select(i => i.text)));
+                (string code, string asm)[] cases =
+                {
+                    ("int x;\nint v[3];\nint t[2, 2];\nx -= 2;\nv[x] -= 1;\nt[x, 1] ^= 3;\n",
+                        "LD x(0)|LDL 2|SUB|ST x(0)|LD x(0)|LDL 3|MOD|CP|LDI v(1)|LDL 1|SUB|FLIP|STI v(1)|" +
+                        "LDL 1|LD x(0)|LDL 2|MOD|LDL 2|MUL|ADD|CP|LDI t(4)|LDL 3|XOR|FLIP|STI t(4)|END"),
+                    ("uint flags;\nalias ready as flags.3;\nready = 1;\n", "LDL 1|STBIT ready(0).3|END"),
+                    ("delay(100);\n", "LDL 100|CALLS delay|POP|END"),
+                    ("telemetry float t[2, 2];\nlog(t[1, 1]);\n", "LDL 1|LDL 1|LDL 2|MUL|ADD|LDL 2|MUL|LDL &t[expr1,expr2]|ADD|LDL 1|CALLS log|POP|END"),
+                    ("float f;\nf = 1.5;\n", "LDLF 0|LDH 16320|ST f(0)|END"),
+                };
+                foreach (var c in cases)
+                {
+                    // On a machine whose culture writes decimals with a comma.
+                    app.Ui(() =>
+                    {
+                        var culture = CultureInfo.CurrentCulture;
+                        CultureInfo.CurrentCulture = new CultureInfo("es-ES");
+                        Editor.Text = c.code;
+                        App.Get<Button>(S, "button_compile").PerformClick();
+                        CultureInfo.CurrentCulture = culture;
+                    });
+                    Assert.Equal(App.Res("Script.compile_success") + "@", Rows()[0]);
+                    Assert.Equal(c.asm, string.Join("|", FormMain.configuration.script.asm.Select(i => i.text)));
+                }
             }
             finally
             {
@@ -238,9 +258,15 @@ namespace Configuracion.Tests
             try
             {
                 Compile("int counter;\n");
-                app.Ui(() => Editor.Select(Editor.TextLength, 0));
-                Type("cou");
+                // A variable declared after the last compile is offered too.
+                app.Ui(() => { Editor.Text = "int counter;\nint pumped;\n"; Editor.Select(Editor.TextLength, 0); });
+                Type("pum");
                 var list = app.Ui(() => S.Controls.OfType<ListBox>().Single());
+                Assert.Equal("pumped", app.Ui(() => list.Visible ? list.SelectedItem : null));
+                Key(Keys.Escape);
+
+                app.Ui(() => { Editor.Text = "int counter;\n"; Editor.Select(Editor.TextLength, 0); });
+                Type("cou");
                 Assert.True(app.Ui(() => list.Visible));
                 Assert.Equal("counter", app.Ui(() => list.SelectedItem));
                 Key(Keys.Enter);
