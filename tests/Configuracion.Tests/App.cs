@@ -19,6 +19,7 @@ namespace Configuracion.Tests
         static readonly int Base = int.Parse(Environment.GetEnvironmentVariable("TEST_PORT_BASE") ?? "15000");
         public static readonly int TcpPort = Base + 20, HttpPort = Base + 80, BlePort = Base + 24;
         public static readonly string MqttTopic = "tests/rtu" + Base;
+        public static readonly int MqttPort = int.Parse(Environment.GetEnvironmentVariable("TEST_MQTT_PORT") ?? "1883");
         public FormMain Form;
         public Simulator Sim;
         readonly Thread ui;
@@ -26,7 +27,7 @@ namespace Configuracion.Tests
         public App()
         {
             Environment.SetEnvironmentVariable("BLE_ENDPOINTS", "127.0.0.1:" + BlePort);
-            Sim = new Simulator(new SimulatorOptions { TcpPort = TcpPort, HttpPort = HttpPort, BlePort = BlePort, MqttTopic = MqttTopic, Serial = System.IO.File.Exists("/tmp/rtu-sim") ? "/tmp/rtu-sim" : null });
+            Sim = new Simulator(new SimulatorOptions { TcpPort = TcpPort, HttpPort = HttpPort, BlePort = BlePort, MqttPort = MqttPort, MqttTopic = MqttTopic, Serial = System.IO.File.Exists("/tmp/rtu-sim") ? "/tmp/rtu-sim" : null });
             Sim.Start();
             var ready = new ManualResetEvent(false);
             ui = new Thread(() =>

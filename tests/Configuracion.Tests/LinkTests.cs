@@ -71,7 +71,7 @@ namespace Configuracion.Tests
         static void MqttFill(Home home, int format)
         {
             App.Get<TextBox>(home, "text_urlMQTT").Text = "127.0.0.1";
-            App.Get<NumericUpDown>(home, "numeric_portMQTT").Value = 1883;
+            App.Get<NumericUpDown>(home, "numeric_portMQTT").Value = App.MqttPort;
             App.Get<TextBox>(home, "text_topicMQTT").Text = App.MqttTopic;
             App.Get<ComboBox>(home, "combo_formatMQTT").SelectedIndex = format;
         }
@@ -103,7 +103,7 @@ namespace Configuracion.Tests
         {
             var mqtt = new CustomModbus { connection = new ConnectionConfiguration
             {
-                connection_type = ConnectionType.MQTT_CONNECTION, url = "127.0.0.1", port = 1883, topic = App.MqttTopic,
+                connection_type = ConnectionType.MQTT_CONNECTION, url = "127.0.0.1", port = App.MqttPort, topic = App.MqttTopic,
             } };
             var telemetry = Telemetry("rtu-sim");
             Assert.True(mqtt.BeginConnect() && telemetry.BeginConnect());
