@@ -36,9 +36,6 @@ namespace RtuSimulator
     /// </summary>
     public partial class Simulator : IDisposable
     {
-        public const ushort LOG_ERASE_CONSTANT = 8784;
-        public const ushort UNPROTECTED_CONSTANT = 31286;
-        public const ushort OTA_START = 101;
         static readonly int[] ApplyRegisters =
         {
             M.HR_MODBUS_APPLY_CHANGES, M.HR_WIFI_AP_APPLY_CHANGES, M.HR_WIFI_STA_APPLY_CHANGES, M.HR_MODEM_APPLY_CHANGES,
@@ -72,7 +69,7 @@ namespace RtuSimulator
             InputRegisters[M.IR_MODEL] = M.MODEL_DIN_V1;
             InputRegisters[M.IR_MODULE_TYPE_EXT0] = M.MODULE_EMPTY;
             InputRegisters[M.IR_MODULE_TYPE_EXT1] = M.MODULE_EMPTY;
-            InputRegisters[M.IR_WAN_MODULE_TYPE] = 7;
+            InputRegisters[M.IR_WAN_MODULE_TYPE] = M.MODEM_DEVICE_EMPTY;
             HoldingRegisters[M.HR_SERIAL_EXT0_BAUD_RATE] = M.BAUD_RATE_9600;
             HoldingRegisters[M.HR_SERIAL_EXT1_BAUD_RATE] = M.BAUD_RATE_9600;
             HoldingRegisters[M.HR_SLAVE_ID] = 1;
@@ -248,7 +245,7 @@ namespace RtuSimulator
         bool Write(int address, ushort[] values)
         {
             if (address + values.Length > M.HR_SLAVE_ID && address <= M.HR_LORA_APPLY_CHANGES
-                && HoldingRegisters[M.HR_PROTECTION] != UNPROTECTED_CONSTANT)
+                && HoldingRegisters[M.HR_PROTECTION] != M.MODBUS_CONFIG_UNPROTECTED_CONSTANT)
             {
                 return false;
             }
@@ -261,7 +258,7 @@ namespace RtuSimulator
                 {
                     InputRegisters[M.IR_SCRIPT_RUNNING] = value;
                 }
-                else if (a == M.HR_LOG_CLEAR && value == LOG_ERASE_CONSTANT)
+                else if (a == M.HR_LOG_CLEAR && value == M.LOG_ERASE_CONSTANT)
                 {
                     Log.Clear();
                     LogChanged();
@@ -282,7 +279,7 @@ namespace RtuSimulator
                 {
                     SetClock();
                 }
-                else if (a == M.HR_OTA_CONTROL && value == OTA_START)
+                else if (a == M.HR_OTA_CONTROL && value == M.OTA_SOURCE_URL_WIFI)
                 {
                     FetchFirmware(Decode(HoldingRegisters, M.HR_OTA_DATA, M.SIZE_OTA_DATA));
                 }
