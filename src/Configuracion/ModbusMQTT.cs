@@ -130,9 +130,9 @@ namespace Configuracion {
                 jsonRequest.@params = Convert.ToBase64String(message.ToArray());
 
                 JavaScriptSerializer json = new JavaScriptSerializer();
-                string response = json.Serialize(jsonRequest);
+                string request = json.Serialize(jsonRequest);
                 _dataReceived = false;
-                await _mqttManagedClient.EnqueueAsync(rpcTopic, response, MQTTnet.Protocol.MqttQualityOfServiceLevel.AtMostOnce);
+                await _mqttManagedClient.EnqueueAsync(rpcTopic, request, MQTTnet.Protocol.MqttQualityOfServiceLevel.AtMostOnce);
 
                 // Blocks the calling thread for up to five seconds instead of awaiting, so a call
                 // from the UI thread freezes the form for that time.
