@@ -144,8 +144,7 @@ namespace Configuracion {
                     // than reusing this one.
                     _dataReceived = false;
 
-                    ModbusResponseJSON jsonReply = new ModbusResponseJSON();
-                    jsonReply = json.Deserialize<ModbusResponseJSON>(payloadResponse);
+                    ModbusResponseJSON jsonReply = json.Deserialize<ModbusResponseJSON>(payloadResponse);
                     return Convert.FromBase64String(jsonReply.reply);
                 }
                 else
