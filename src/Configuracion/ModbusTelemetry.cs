@@ -80,8 +80,7 @@ namespace Configuracion
 
                 var responseString = await responseLogin.Content.ReadAsStringAsync();
 
-                JavaScriptSerializer reader = new JavaScriptSerializer();
-                LoginResponseJSON responseLoginJSON = reader.Deserialize<LoginResponseJSON>(responseString);
+                LoginResponseJSON responseLoginJSON = json.Deserialize<LoginResponseJSON>(responseString);
 
                 
                 // The refresh token is never used.
