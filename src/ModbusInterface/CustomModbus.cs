@@ -187,8 +187,7 @@ namespace ModbusInterface
 						    tcp_port.ReceiveTimeout = 6000;
 						    // Linger with zero timeout makes Close reset the socket immediately
 						    // rather than waiting for unsent data.
-						    LingerOption lingerOption = new LingerOption(true, 0);
-						    tcp_port.LingerState = lingerOption;
+						    tcp_port.LingerState = new LingerOption(true, 0);
                             return 0;
                         }
 						catch { return -1; }
