@@ -58,10 +58,10 @@ namespace Configuracion
         /// Parallel to _instructionsExp1. True while that level is still being parsed, so emitted
         /// code lands in its buffer.
         /// </summary>
-        private List<bool> _compilingExpresion1;
+        private List<bool> _compilingExpression1;
 
         private List<List<Instruction>> _instructionsExp2;
-        private List<bool> _compilingExpresion2;
+        private List<bool> _compilingExpression2;
 
         /// <summary>
         /// Single buffer rather than a stack. A nested EXPRESSION3 clears it on entry and would
@@ -76,7 +76,7 @@ namespace Configuracion
 
         private bool _compilingAlias;
         private bool _compilingIncrementExpression;
-        private bool _compilingExpresion3;
+        private bool _compilingExpression3;
         /// <summary>
         /// -1 means no EXPRESSION1 is open. Each assignment or call that consumes one steps it back
         /// down through RemoveLastExpression1.
@@ -113,7 +113,7 @@ namespace Configuracion
         private Stack<int> _jumpsWhileStart = new Stack<int>();
         private Stack<int> _jumpsWhileToEnd = new Stack<int>();
         private Stack<int> _jumpsForStart = new Stack<int>();
-        private Stack<int> _jumpsForCponditionIndex = new Stack<int>();
+        private Stack<int> _jumpsForConditionIndex = new Stack<int>();
         private Stack<List<Instruction>> _forUpdateInstructions = new Stack<List<Instruction>>();
 
         /// <summary>
@@ -206,15 +206,15 @@ namespace Configuracion
         /// </summary>
         private void AddInstructionExpression(List<Instruction> instructions)
         {
-            if (_expression1NestingLevel >= 0 && _compilingExpresion1[_expression1NestingLevel])
+            if (_expression1NestingLevel >= 0 && _compilingExpression1[_expression1NestingLevel])
             {
                 _instructionsExp1[_expression1NestingLevel].AddRange(instructions);
             }
-            else if (_expression2NestingLevel >= 0 && _compilingExpresion2[_expression2NestingLevel])
+            else if (_expression2NestingLevel >= 0 && _compilingExpression2[_expression2NestingLevel])
             {
                 _instructionsExp2[_expression2NestingLevel].AddRange(instructions);
             }
-            else if (_compilingExpresion3)
+            else if (_compilingExpression3)
             {
                 _instructionsExp3.AddRange(instructions);
             }
@@ -1094,11 +1094,11 @@ namespace Configuracion
             slaves.Clear();
             queries.Clear();
             _instructionsExp1 = new List<List<Instruction>>();
-            _compilingExpresion1 = new List<bool>();
+            _compilingExpression1 = new List<bool>();
             // Starts at -1 so that the first EnterEXPRESSION1 lands on level 0.
             _expression1NestingLevel = -1;
             _instructionsExp2 = new List<List<Instruction>>();
-            _compilingExpresion2 = new List<bool>();
+            _compilingExpression2 = new List<bool>();
             _expression2NestingLevel = -1;
             foreach (Function function in functions)
             {
@@ -1862,7 +1862,7 @@ namespace Configuracion
             }
         }
 
-        //# Quey config
+        //# Query config
         public override void ExitQUERYDEC([NotNull] valvarioCParser.QUERYDECContext context)
         {
             if (_finishedDeclarations)
@@ -2730,7 +2730,7 @@ namespace Configuracion
         }
         #endregion
 
-        #region incement
+        #region increment
         /// <summary>
         /// When used as a value, CP keeps the old value on the stack as the expression result
         /// before incrementing.
@@ -3208,20 +3208,20 @@ namespace Configuracion
             if (_expression1NestingLevel >= _instructionsExp1.Count)
             {
                 _instructionsExp1.Add(new List<Instruction>());
-                _compilingExpresion1.Add(false);
+                _compilingExpression1.Add(false);
             }
             else
             {
                 _instructionsExp1[_expression1NestingLevel].Clear();
             }
-            _compilingExpresion1[_expression1NestingLevel] = true;
+            _compilingExpression1[_expression1NestingLevel] = true;
         }
         /// <summary>
         /// Only stops collection. The buffer and level remain for the enclosing handler to read.
         /// </summary>
         public override void ExitEXPRESSION1([NotNull] valvarioCParser.EXPRESSION1Context context)
         {
-            _compilingExpresion1[_expression1NestingLevel] = false;
+            _compilingExpression1[_expression1NestingLevel] = false;
         }
 
         public override void EnterEXPRESSION2([NotNull] valvarioCParser.EXPRESSION2Context context)
@@ -3230,26 +3230,26 @@ namespace Configuracion
             if (_expression2NestingLevel >= _instructionsExp2.Count)
             {
                 _instructionsExp2.Add(new List<Instruction>());
-                _compilingExpresion2.Add(false);
+                _compilingExpression2.Add(false);
             }
             else
             {
                 _instructionsExp2[_expression2NestingLevel].Clear();
             }
-            _compilingExpresion2[_expression2NestingLevel] = true;
+            _compilingExpression2[_expression2NestingLevel] = true;
         }
         public override void ExitEXPRESSION2([NotNull] valvarioCParser.EXPRESSION2Context context)
         {
-            _compilingExpresion2[_expression2NestingLevel] = false;
+            _compilingExpression2[_expression2NestingLevel] = false;
         }
         public override void EnterEXPRESSION3([NotNull] valvarioCParser.EXPRESSION3Context context)
         {
             _instructionsExp3.Clear();
-            _compilingExpresion3 = true;
+            _compilingExpression3 = true;
         }
         public override void ExitEXPRESSION3([NotNull] valvarioCParser.EXPRESSION3Context context)
         {
-            _compilingExpresion3 = false;
+            _compilingExpression3 = false;
         }
         /// <summary>
         /// 1D sizes must be 1 to 100, or 0 to 100 inside an alias. The value also becomes the
@@ -4276,7 +4276,7 @@ namespace Configuracion
             RemoveLastExpression1();
             _instructions.Add(new Instruction(Instruction.Type.INSTR_JMPCN, ""));
             AddInstructionsRange(_instructions);
-            _jumpsForCponditionIndex.Push(GetLastInstructionNumber());
+            _jumpsForConditionIndex.Push(GetLastInstructionNumber());
             // From here until FOR_UPDATE exits, assignment and expression code goes into the
             // update buffer.
             _compilingForUpdate = true;
@@ -4298,7 +4298,7 @@ namespace Configuracion
             AddInstruction(new Instruction(Instruction.Type.INSTR_JMP, ""));
             int label = _jumpsForStart.Pop();
             _instructionsGlobal[_instructionsGlobal.Count - 1].InstructionJump(label, "JMP " + label.ToString());
-            _instructionsGlobal[_jumpsForCponditionIndex.Pop()].InstructionJump(_assembly_length, "JMPCN " + _assembly_length.ToString());
+            _instructionsGlobal[_jumpsForConditionIndex.Pop()].InstructionJump(_assembly_length, "JMPCN " + _assembly_length.ToString());
         }
 
         /// <summary>
