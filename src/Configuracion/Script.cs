@@ -288,8 +288,8 @@ namespace Configuracion
                     AddErrorToGrid(Properties.Resources.Script_insufficient_program_memory, -1);
 
                 // Limite de tasks
-                if (_task_count > 16)
-                    AddErrorToGrid(string.Format(Properties.Resources.Script_max_tasks_reached, 16), -1);
+                if (_task_count > Mapa.Mapa.MAX_TASKS)
+                    AddErrorToGrid(string.Format(Properties.Resources.Script_max_tasks_reached, Mapa.Mapa.MAX_TASKS), -1);
 
                 if (_compile_updating_ui && grid_result.Rows.Count > 0)
                 {

@@ -687,8 +687,7 @@ namespace Configuracion
         /// </summary>
         public int VariablesMemoryUsePercentage()
         {
-            int percentage = GetFirstFreeAddress(general_variables) * 100 / 2000;
-            return percentage;
+            return GetFirstFreeAddress(general_variables) * 100 / Mapa.Mapa.SIZE_VARIABLES;
         }
         /// <summary>
         /// Returns the end of the highest allocated block, not the size of a gap. Aliases are
@@ -733,13 +732,13 @@ namespace Configuracion
                 address = GetFirstFreeAddress(general_variables)
             };
             // The variable area is 2000 registers, and a variable must end at or below that limit.
-            if((var.address + var.length * var.Size_in_registers) > 2000)
+            if((var.address + var.length * var.Size_in_registers) > Mapa.Mapa.SIZE_VARIABLES)
             {
                 return Resources.Script_insufficient_variable_memory;
             }
             // Modbus view of the same register, offset by 1000. Example: address 12 is exposed at
             // 1012.
-            var.modbus_address = 1000 + var.address;
+            var.modbus_address = Mapa.Mapa.HR_VARIABLES + var.address;
 
             if (!var.is_alias && var.Is_named)
             {
@@ -757,9 +756,9 @@ namespace Configuracion
                     return Resources.Script_static_variable_too_long;
                 }
                 // At most 50 named variables in total across all classes.
-                if (named.Count >= 50)
+                if (named.Count >= Mapa.Mapa.MAX_NAMED_VARIABLES)
                 {
-                    return String.Format(Resources.Script_too_many_telemetry_variables, 50);
+                    return String.Format(Resources.Script_too_many_telemetry_variables, Mapa.Mapa.MAX_NAMED_VARIABLES);
                 }
                 NamedVariable nvar = new NamedVariable
                 {
@@ -796,11 +795,11 @@ namespace Configuracion
                 bit = -1,
                 address = GetFirstFreeAddress(general_variables)
             };
-            if ((var.address + var.length * var.Size_in_registers) > 2000)
+            if ((var.address + var.length * var.Size_in_registers) > Mapa.Mapa.SIZE_VARIABLES)
             {
                 return Resources.Script_insufficient_variable_memory;
             }
-            var.modbus_address = 1000 + var.address;
+            var.modbus_address = Mapa.Mapa.HR_VARIABLES + var.address;
             
             if (!var.is_alias && var.Is_named)
             {
@@ -826,9 +825,9 @@ namespace Configuracion
                         return Resources.Script_static_variable_too_long;
                     }
                 }
-                if (named.Count >= 50)
+                if (named.Count >= Mapa.Mapa.MAX_NAMED_VARIABLES)
                 {
-                    return String.Format(Resources.Script_too_many_telemetry_variables, 50);
+                    return String.Format(Resources.Script_too_many_telemetry_variables, Mapa.Mapa.MAX_NAMED_VARIABLES);
                 }
                 NamedVariable nvar = new NamedVariable
                 {
@@ -854,9 +853,9 @@ namespace Configuracion
                 {
                     return Resources.Script_static_variable_too_long;
                 }
-                if (calendar.Count >= 20)
+                if (calendar.Count >= Mapa.Mapa.MAX_CALENDAR_VARIABLES)
                 {
-                    return String.Format(Resources.Script_too_many_telemetry_variables, 20);
+                    return String.Format(Resources.Script_too_many_telemetry_variables, Mapa.Mapa.MAX_CALENDAR_VARIABLES);
                 }
                 CalendarVariable cvar = new CalendarVariable
                 {
