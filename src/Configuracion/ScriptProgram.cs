@@ -100,11 +100,11 @@ namespace Configuracion
 
         public static int GetInstructionLength(byte opcode)
         {
-            if (opcode == 0x80 || opcode == 0x90 || opcode == 0xA0 || opcode == 0xB0 || opcode == 0xC0 || opcode == 0x00 || opcode == 0x01 || opcode == 0x02 || opcode == 0x03 || opcode == 0x10 || opcode == 0x11 || opcode == 0x12 || opcode == 0x13 || opcode == 0x14)
+            if (opcode == Mapa.Mapa.ASM_LD || opcode == Mapa.Mapa.ASM_LDI || opcode == Mapa.Mapa.ASM_ST || opcode == Mapa.Mapa.ASM_STI || opcode == Mapa.Mapa.ASM_ST_IFNDEF || opcode == Mapa.Mapa.ASM_LDL || opcode == Mapa.Mapa.ASM_LDLS || opcode == Mapa.Mapa.ASM_LDLF || opcode == Mapa.Mapa.ASM_LDH || opcode == Mapa.Mapa.ASM_JMP || opcode == Mapa.Mapa.ASM_JMPC || opcode == Mapa.Mapa.ASM_JMPCN || opcode == Mapa.Mapa.ASM_CALL || opcode == Mapa.Mapa.ASM_TASK_YIELD)
                 return 3;
-            else if (opcode == 0x20 || opcode == 0x21 || opcode == 0x22 || opcode == 0x23)
+            else if (opcode == Mapa.Mapa.ASM_LDBIT || opcode == Mapa.Mapa.ASM_STBIT || opcode == Mapa.Mapa.ASM_LDBITI || opcode == Mapa.Mapa.ASM_STBITI)
                 return 4;
-            else if (opcode == 0x52 || opcode == 0x54)
+            else if (opcode == Mapa.Mapa.ASM_CALLS || opcode == Mapa.Mapa.ASM_TASK)
                 return 2;
             else
                 return 1;
