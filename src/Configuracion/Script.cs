@@ -790,9 +790,9 @@ namespace Configuracion
         private int GetIndent(Scintilla scin, int line)
         {
             const int SCI_GETLINEINDENTATION = 2127;
-            return ((IntPtr)scin.DirectMessage(SCI_GETLINEINDENTATION,
+            return scin.DirectMessage(SCI_GETLINEINDENTATION,
                                new IntPtr(line),
-                               new IntPtr(0))).ToInt32();
+                               new IntPtr(0)).ToInt32();
         }
         private void Text_code_KeyDown(object sender, KeyEventArgs e)
         {

@@ -442,8 +442,7 @@ namespace Configuracion
             }
             asm_json = Convert.ToBase64String(asm_bytes.ToArray());
 
-            byte[] aux = FormMain.CompressString(this.code);
-            code_json = Convert.ToBase64String(aux);
+            code_json = Convert.ToBase64String(FormMain.CompressString(this.code));
 
             named_json.Clear();
             foreach (NamedVariable named in this.named)

@@ -271,17 +271,17 @@ namespace Configuracion
             if (value_constant.type == Constant.Tipo.FLOAT)
             {
                 _instructions.Add(new Instruction(Instruction.Type.INSTR_LDL_FLOAT, ""));
-                _instructions[_instructions.Count - 1].InstructionConstant((uint)LDX, "LDLF " + LDX.ToString());
+                _instructions[_instructions.Count - 1].InstructionConstant(LDX, "LDLF " + LDX.ToString());
             }
             else if (value_constant.type == Constant.Tipo.INT)
             {
                 _instructions.Add(new Instruction(Instruction.Type.INSTR_LDL_INT, ""));
-                _instructions[_instructions.Count - 1].InstructionConstant((uint)LDX, "LDLS " + LDX.ToString());
+                _instructions[_instructions.Count - 1].InstructionConstant(LDX, "LDLS " + LDX.ToString());
             }
             else
             {
                 _instructions.Add(new Instruction(Instruction.Type.INSTR_LDL, ""));
-                _instructions[_instructions.Count - 1].InstructionConstant((uint)LDX, "LDL " + LDX.ToString());
+                _instructions[_instructions.Count - 1].InstructionConstant(LDX, "LDL " + LDX.ToString());
             }
 
             // A zero high half is skipped, which saves one instruction for every value that fits
@@ -289,7 +289,7 @@ namespace Configuracion
             if (LDH != 0x00000000)
             {
                 _instructions.Add(new Instruction(Instruction.Type.INSTR_LDH, ""));
-                _instructions[_instructions.Count - 1].InstructionConstant((uint)LDH, "LDH " + LDH.ToString());
+                _instructions[_instructions.Count - 1].InstructionConstant(LDH, "LDH " + LDH.ToString());
             }
             return _instructions;
         }
@@ -331,23 +331,23 @@ namespace Configuracion
             if (value_constant.type == Constant.Tipo.FLOAT)
             {
                 _instructions.Add(new Instruction(Instruction.Type.INSTR_LDL_FLOAT, ""));
-                _instructions[_instructions.Count - 1].InstructionConstant((uint)LDX, "LDLF " + LDX.ToString());
+                _instructions[_instructions.Count - 1].InstructionConstant(LDX, "LDLF " + LDX.ToString());
             }
             else if (value_constant.type == Constant.Tipo.INT)
             {
                 _instructions.Add(new Instruction(Instruction.Type.INSTR_LDL_INT, ""));
-                _instructions[_instructions.Count - 1].InstructionConstant((uint)LDX, "LDLS " + LDX.ToString());
+                _instructions[_instructions.Count - 1].InstructionConstant(LDX, "LDLS " + LDX.ToString());
             }
             else
             {
                 _instructions.Add(new Instruction(Instruction.Type.INSTR_LDL, ""));
-                _instructions[_instructions.Count - 1].InstructionConstant((uint)LDX, "LDL " + LDX.ToString());
+                _instructions[_instructions.Count - 1].InstructionConstant(LDX, "LDL " + LDX.ToString());
             }
 
             if (LDH != 0x00000000)
             {
                 _instructions.Add(new Instruction(Instruction.Type.INSTR_LDH, ""));
-                _instructions[_instructions.Count - 1].InstructionConstant((uint)LDH, "LDH " + LDH.ToString());
+                _instructions[_instructions.Count - 1].InstructionConstant(LDH, "LDH " + LDH.ToString());
             }
             return _instructions;
         }
@@ -1612,7 +1612,7 @@ namespace Configuracion
                 if (tn != null)
                 {
                     IToken t = tn.Symbol;
-                    if(t.Type == (int)valvarioCLexer.NAME)
+                    if(t.Type == valvarioCLexer.NAME)
                     {
                         string _constantName = context.children[5].GetText();
                         _const = GetConstantFromName(_constantName);
@@ -1623,7 +1623,7 @@ namespace Configuracion
                         }
                         bit_index = System.Int32.Parse(_const.text);
                     }
-                    else if (t.Type == (int)valvarioCLexer.INTEGER)
+                    else if (t.Type == valvarioCLexer.INTEGER)
                     {
                         bit_index = System.Int32.Parse(context.children[5].GetText());
                     }
@@ -1648,7 +1648,7 @@ namespace Configuracion
                 if (tn != null)
                 {
                     IToken t = tn.Symbol;
-                    if (t.Type == (int)valvarioCLexer.NAME)
+                    if (t.Type == valvarioCLexer.NAME)
                     {
                         string _constantName = context.children[6].GetText();
                         _const = GetConstantFromName(_constantName);
@@ -1659,7 +1659,7 @@ namespace Configuracion
                         }
                         bit_index = System.Int32.Parse(_const.text);
                     }
-                    else if (t.Type == (int)valvarioCLexer.INTEGER)
+                    else if (t.Type == valvarioCLexer.INTEGER)
                     {
                         bit_index = System.Int32.Parse(context.children[6].GetText());
                     }
@@ -1899,7 +1899,7 @@ namespace Configuracion
             byte _length = 1;
 
             string[] _params = context.children[params_child].GetText().Split(new char[] { ',' });
-            CompileQuery(VariableName, _varType, (byte)_length, _params, context.Start.Line);
+            CompileQuery(VariableName, _varType, _length, _params, context.Start.Line);
         }
         public override void ExitQUERYDEC_ARRAY([NotNull] valvarioCParser.QUERYDEC_ARRAYContext context)
         {
@@ -1946,7 +1946,7 @@ namespace Configuracion
                 AddErrorToGrid(Resources.Script_wrong_array_size, context.Start.Line);
                 _length = 1;
             }
-            CompileQuery(VariableName, _varType, (byte)_length, _params, context.Start.Line);
+            CompileQuery(VariableName, _varType, _length, _params, context.Start.Line);
         }
         #endregion
 
@@ -4118,7 +4118,7 @@ namespace Configuracion
                 }
                 //set call index
                 _instructions.Add(new Instruction(Instruction.Type.INSTR_LDL, ""));
-                _instructions[_instructions.Count - 1].InstructionConstant((uint)_func.call_index_count, "LDL " + _func.call_index_count.ToString());
+                _instructions[_instructions.Count - 1].InstructionConstant(_func.call_index_count, "LDL " + _func.call_index_count.ToString());
                 _func.call_index_count++;
             }
 
