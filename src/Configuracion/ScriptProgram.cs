@@ -6,8 +6,6 @@ using System.Net.Sockets;
 using System.Text;
 using System.Windows.Forms;
 
-using static Configuracion.ConfigurationScript;
-using static Configuracion.Interval;
 using Newtonsoft.Json;
 
 namespace Configuracion

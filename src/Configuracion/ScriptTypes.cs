@@ -262,13 +262,4 @@ namespace Configuracion
             MQTT_STATUS_CONNECTED = Mapa.Mapa.MQTT_STATUS_CONNECTED,
         }
     }
-
-    // Named only by the listener's "using static" lines; nothing of them is used.
-    public static class ConfigurationScript
-    {
-    }
-
-    public static class Interval
-    {
-    }
 }
