@@ -76,7 +76,7 @@ namespace Configuracion
             text_code.RegisterRgbaImage(3, Properties.Resources.function);
             text_code.MouseDwellTime = 1000;
 
-            //Show line numberss margin
+            //Show line numbers margin
             text_code.Margins[0].Width = 35;
             //Hide Fold margin
             text_code.Margins[1].Width = 0;
