@@ -189,7 +189,7 @@ namespace Configuracion
             is_dragging = false;
         }
 
-        private void Label_tittle_MouseMove(object sender, MouseEventArgs e)
+        private void Label_title_MouseMove(object sender, MouseEventArgs e)
         {
             if (is_dragging)
             {
@@ -555,7 +555,7 @@ namespace Configuracion
                         return false;
                     }
 
-                    return processFrimwareUpgrade();
+                    return ProcessFirmwareUpgrade();
                 }
 
                 return true;
@@ -566,7 +566,7 @@ namespace Configuracion
             }
         }
 
-        private bool processFrimwareUpgrade()
+        private bool ProcessFirmwareUpgrade()
         {
            
             if (Modbus.connection.connection_type != ModbusInterface.ConnectionType.TCP_CONNECTION)
@@ -2856,7 +2856,7 @@ namespace Configuracion
             this.label_title.ForeColor = System.Drawing.Color.White;
             this.label_title.Name = "label_title";
             this.label_title.MouseDown += new System.Windows.Forms.MouseEventHandler(this.Label_title_MouseDown);
-            this.label_title.MouseMove += new System.Windows.Forms.MouseEventHandler(this.Label_tittle_MouseMove);
+            this.label_title.MouseMove += new System.Windows.Forms.MouseEventHandler(this.Label_title_MouseMove);
             this.label_title.MouseUp += new System.Windows.Forms.MouseEventHandler(this.Label_title_MouseUp);
             // 
             // strip_update
