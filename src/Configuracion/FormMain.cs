@@ -296,7 +296,7 @@ namespace Configuracion
             connection_worker.RunWorkerAsync();
         }
 
-        private void Tool_open_upload_Click(object sender, EventArgs e)
+        private void Tool_open_load_Click(object sender, EventArgs e)
         {
             OpenFileDialog dialog = new OpenFileDialog()
            {
@@ -2880,7 +2880,7 @@ namespace Configuracion
             this.tool_open_load.Name = "tool_open_load";
             this.tool_open_load.Selected = false;
             this.tool_open_load.UseVisualStyleBackColor = true;
-            this.tool_open_load.Click += new System.EventHandler(this.Tool_open_upload_Click);
+            this.tool_open_load.Click += new System.EventHandler(this.Tool_open_load_Click);
             // 
             // tool_save_download
             // 

@@ -84,12 +84,12 @@ namespace Configuracion
             grid_log.Rows.Clear();
         }
 
-        private void Button_update_log_Click(object sender, EventArgs e)
+        private void Button_download_log_Click(object sender, EventArgs e)
         {
             update_log = true;
         }
 
-        private void Button_update_recent_log_Click(object sender, EventArgs e)
+        private void Button_download_recent_log_Click(object sender, EventArgs e)
         {
             update_log_from = Convert.ToInt32(numeric_register_from.Value);
             update_log_to = Convert.ToInt32(numeric_register_to.Value);
@@ -258,7 +258,7 @@ namespace Configuracion
             resources.ApplyResources(this.button_download_recent_log, "button_download_recent_log");
             this.button_download_recent_log.Name = "button_download_recent_log";
             this.button_download_recent_log.UseVisualStyleBackColor = true;
-            this.button_download_recent_log.Click += new System.EventHandler(this.Button_update_recent_log_Click);
+            this.button_download_recent_log.Click += new System.EventHandler(this.Button_download_recent_log_Click);
             // 
             // text_log_count
             // 
@@ -284,7 +284,7 @@ namespace Configuracion
             resources.ApplyResources(this.button_download_log, "button_download_log");
             this.button_download_log.Name = "button_download_log";
             this.button_download_log.UseVisualStyleBackColor = true;
-            this.button_download_log.Click += new System.EventHandler(this.Button_update_log_Click);
+            this.button_download_log.Click += new System.EventHandler(this.Button_download_log_Click);
             // 
             // grid_log
             // 
