@@ -386,7 +386,7 @@ namespace Configuracion
             selected_tool_button = tool_home;
 
             main_window.Controls.Clear();
-            main_window.Controls.Add((Control)dlgHome);
+            main_window.Controls.Add(dlgHome);
             strip_mensaje.Text = Properties.Resources.tool_home_Text;
 
             current_window = WINDOW_HOME;
@@ -402,7 +402,7 @@ namespace Configuracion
             selected_tool_button = tool_io;
 
             main_window.Controls.Clear();
-            main_window.Controls.Add((Control)dlgIO);
+            main_window.Controls.Add(dlgIO);
             strip_mensaje.Text = Properties.Resources.tool_io_Text;
 
             current_window = WINDOW_IO;
@@ -418,7 +418,7 @@ namespace Configuracion
             selected_tool_button = tool_communications;
 
             main_window.Controls.Clear();
-            main_window.Controls.Add((Control)dlgCommunications);
+            main_window.Controls.Add(dlgCommunications);
             strip_mensaje.Text = Properties.Resources.tool_communications_Text;
 
             current_window = WINDOW_COMMUNICATIONS;
@@ -434,7 +434,7 @@ namespace Configuracion
             selected_tool_button = tool_log;
 
             main_window.Controls.Clear();
-            main_window.Controls.Add((Control)dlgLog);
+            main_window.Controls.Add(dlgLog);
             strip_mensaje.Text = Properties.Resources.tool_log_Text;
 
             current_window = WINDOW_LOG;
@@ -450,7 +450,7 @@ namespace Configuracion
             selected_tool_button = tool_sms;
 
             main_window.Controls.Clear();
-            main_window.Controls.Add((Control)dlgSMS);
+            main_window.Controls.Add(dlgSMS);
             strip_mensaje.Text = Properties.Resources.tool_sms_Text;
 
             current_window = WINDOW_SMS;
@@ -466,7 +466,7 @@ namespace Configuracion
             selected_tool_button = tool_script;
 
             main_window.Controls.Clear();
-            main_window.Controls.Add((Control)dlgScript);
+            main_window.Controls.Add(dlgScript);
             dlgScript.FocusText();
             dlgScript.UpdateSystemVariables();
             strip_mensaje.Text = Properties.Resources.tool_script_Text;
@@ -483,12 +483,12 @@ namespace Configuracion
             MaximizedScript window = new MaximizedScript();
             dlgScript.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
             window.Controls.Clear();
-            window.Controls.Add((Control)dlgScript);
+            window.Controls.Add(dlgScript);
             window.ShowDialog();
             dlgScript.Anchor = AnchorStyles.None;
             dlgScript.Size = parent_size;
             main_window.Controls.Clear();
-            main_window.Controls.Add((Control)dlgScript);
+            main_window.Controls.Add(dlgScript);
             main_window.Controls[0].Location = new Point(0, 0);
             dlgScript.ShowMaximizeButton(false);
             Visible = true;
