@@ -134,7 +134,7 @@ namespace Configuracion
         {
             OnlineMode(false);
 
-            string version = 4003.ToString();
+            string version = Mapa.Mapa.FIRMWARE_VERSION.ToString();
             label_title.Text += (" v" + version[0] + "." + version[1] + "." + version.Substring(2, 2));
         }
 
@@ -539,16 +539,16 @@ namespace Configuracion
         {
             try
             {
-                ushort[] res = Modbus.ReadInputRegisters(slave_id, 8, 1);
+                ushort[] res = Modbus.ReadInputRegisters(slave_id, Mapa.Mapa.IR_FIRMWARE_VERSION, 1);
                 Modbus.firmwareVersion = res[0];
 
-                if (Modbus.firmwareVersion > 4003)
+                if (Modbus.firmwareVersion > Mapa.Mapa.FIRMWARE_VERSION)
                 {
                     this.Invoke((MethodInvoker)delegate { MessageBox.Show(string.Format(Properties.Resources.FormMain_newer_firmware_on_rtux, Modbus.firmwareVersion.ToString()), Properties.Resources.Global_attention, MessageBoxButtons.OK, MessageBoxIcon.Warning); });
                     return false;
 
                 }
-                else if (Modbus.firmwareVersion < 4003)
+                else if (Modbus.firmwareVersion < Mapa.Mapa.FIRMWARE_VERSION)
                 {
                     if ((DialogResult)this.Invoke((Func<DialogResult>)(() => MessageBox.Show(string.Format(Properties.Resources.FormMain_firmware_update_necessary, Modbus.firmwareVersion.ToString()), Properties.Resources.Global_attention, MessageBoxButtons.YesNo, MessageBoxIcon.Warning))) != DialogResult.Yes)
                     {
@@ -594,8 +594,8 @@ namespace Configuracion
                 else
                 {
                     //set url and sent command for new firmware
-                    Modbus.WriteMultipleRegisters(slave_id, 30, ip_address);
-                    Modbus.WriteSingleRegister(slave_id, 80, 101);
+                    Modbus.WriteMultipleRegisters(slave_id, Mapa.Mapa.HR_OTA_DATA, ip_address);
+                    Modbus.WriteSingleRegister(slave_id, Mapa.Mapa.HR_OTA_CONTROL, 101);
 
                 }
 
@@ -699,7 +699,7 @@ namespace Configuracion
                     return true;
                 }
 
-                string security_code = UshortToString(Modbus.ReadHoldingRegisters(slave_id, 20243, 8), 0, false);
+                string security_code = UshortToString(Modbus.ReadHoldingRegisters(slave_id, Mapa.Mapa.HR_LOGIN, 8), 0, false);
                 if (security_code == "")
                 {
                     return true;
@@ -793,12 +793,12 @@ namespace Configuracion
                                         else
                                         {
                                             //RTU USER/PASSWORD SET
-                                            Modbus.WriteSingleRegister(slave_id, 82, 31286);
+                                            Modbus.WriteSingleRegister(slave_id, Mapa.Mapa.HR_PROTECTION, 31286);
                                             ushort[] byte_login = new ushort[9];
                                             StringToUshort(login).CopyTo(byte_login, 0);
                                             byte_login[8] = 1;
-                                            Modbus.WriteMultipleRegisters(slave_id, 20243, byte_login);
-                                            Modbus.WriteSingleRegister(slave_id, 82, 0);
+                                            Modbus.WriteMultipleRegisters(slave_id, Mapa.Mapa.HR_LOGIN, byte_login);
+                                            Modbus.WriteSingleRegister(slave_id, Mapa.Mapa.HR_PROTECTION, 0);
                                             this.Invoke((MethodInvoker)delegate { MessageBox.Show(Application.OpenForms[0], Properties.Resources.FormMain_login_changed, Properties.Resources.Global_success, MessageBoxButtons.OK, MessageBoxIcon.Information); });
                                         }
                                     }
@@ -943,7 +943,7 @@ namespace Configuracion
                             }
                             else if (dlgCommunications.window_mqtt_visible)//REGISTERS: 70
                             {
-                                ushort[] res = Modbus.ReadInputRegisters(slave_id, 70, 1);
+                                ushort[] res = Modbus.ReadInputRegisters(slave_id, Mapa.Mapa.IR_MQTT_STATUS, 1);
                                 dlgCommunications.mqtt_status = res[0];
                                 connection_worker.ReportProgress((int)BWjob.UPDATE_MQTT_STATUS);
                             }
@@ -971,7 +971,7 @@ namespace Configuracion
                                 dlgIO.apply_io = false;
                             }
 
-                            ushort[] io_model = Modbus.ReadInputRegisters(slave_id, 11, 3);
+                            ushort[] io_model = Modbus.ReadInputRegisters(slave_id, Mapa.Mapa.IR_MODEL, 3);
                             dlgIO.model = io_model[0];
                             dlgIO.ext_module_type[0] = io_model[1];
                             dlgIO.ext_module_type[1] = io_model[2];
@@ -1083,11 +1083,11 @@ namespace Configuracion
                                     strip_connection.Text = Properties.Resources.STRIP_UPDATING;
                                 });
 				                dlgLog.ClearLogList();
-                                ushort[] log_count = Modbus.ReadInputRegisters(slave_id, 60, 2);  //Actualiza el contenido del log
+                                ushort[] log_count = Modbus.ReadInputRegisters(slave_id, Mapa.Mapa.IR_LOG_COUNT, 2);  //Actualiza el contenido del log
                                 int n_registros = UShortToInt32(log_count[0], log_count[1]);
                                 if (dlgLog.update_log)
                                 {
-                                    Modbus.WriteMultipleRegisters(slave_id, 8, Int32ToUShort(0));
+                                    Modbus.WriteMultipleRegisters(slave_id, Mapa.Mapa.HR_LOG_POINTER, Int32ToUShort(0));
                                 }
                                 else
                                 {
@@ -1097,7 +1097,7 @@ namespace Configuracion
                                         from = 0;
                                     }
                                     n_registros = Math.Min(n_registros, dlgLog.update_log_to - dlgLog.update_log_from + 1);
-                                    Modbus.WriteMultipleRegisters(slave_id, 8, Int32ToUShort(from));
+                                    Modbus.WriteMultipleRegisters(slave_id, Mapa.Mapa.HR_LOG_POINTER, Int32ToUShort(from));
                                 }
 
                                 int num_errors_log = 0;
@@ -1112,7 +1112,7 @@ namespace Configuracion
                                         {
                                             doSend[0] = 0;
                                         }
-                                        ushort[] read_event = Modbus.ReadWriteMultipleRegisters(slave_id, 10, 16, 7, doSend);
+                                        ushort[] read_event = Modbus.ReadWriteMultipleRegisters(slave_id, Mapa.Mapa.HR_LOG_VALUE, 16, Mapa.Mapa.HR_LOG_POINTER_ADVANCE, doSend);
                                         num_errors_log = 0;
 
                                         n_registros--;
@@ -1142,12 +1142,12 @@ namespace Configuracion
                             }
                             else if (dlgLog.clear_log) //REGISTERS: 6 CLEAR
                             {
-                                Modbus.WriteSingleRegister(slave_id, (ushort)HoldingRegisters.CLEAR_LOG, 8784);
+                                Modbus.WriteSingleRegister(slave_id, (ushort)HoldingRegisters.CLEAR_LOG, Mapa.Mapa.LOG_ERASE_CONSTANT);
                                 dlgLog.clear_log = false;
                             }
                             else //REGISTERS: 60 - 63
                             {
-                                ushort[] log_counters = Modbus.ReadInputRegisters(slave_id, 60, 4);  //Actualiza la cantidad de logs
+                                ushort[] log_counters = Modbus.ReadInputRegisters(slave_id, Mapa.Mapa.IR_LOG_COUNT, 4);  //Actualiza la cantidad de logs
                                 dlgLog.log_count = UShortToInt32(log_counters[0], log_counters[1]);
                                 dlgLog.log_pending_count = UShortToInt32(log_counters[2], log_counters[3]);
                                 connection_worker.ReportProgress((int)BWjob.UPDATE_LOG);
@@ -1167,7 +1167,7 @@ namespace Configuracion
                             }
                             else if (dlgScript.toggle_execution) //RUN/STOP
                             {
-                                Modbus.WriteSingleRegister(slave_id, 82, 31286);
+                                Modbus.WriteSingleRegister(slave_id, Mapa.Mapa.HR_PROTECTION, 31286);
                                 if (dlgScript.is_running)
                                 {
                                     Modbus.WriteSingleRegister(slave_id, (ushort)HoldingRegisters.SCRIPT_EXECUTION, 0);
@@ -1176,7 +1176,7 @@ namespace Configuracion
                                 {
                                     Modbus.WriteSingleRegister(slave_id, (ushort)HoldingRegisters.SCRIPT_EXECUTION, 1);
                                 }
-                                Modbus.WriteSingleRegister(slave_id, 82, 0);
+                                Modbus.WriteSingleRegister(slave_id, Mapa.Mapa.HR_PROTECTION, 0);
                                 dlgScript.toggle_execution = false;
                             }
                             else //REGISTERS: 66
@@ -1213,7 +1213,7 @@ namespace Configuracion
                     if (dlgScript.dlgVariablesMap.Visible)
                     {
                         ushort no_vars = (ushort)dlgScript.GetFirstFreeAddress(dlgScript.dlgVariablesMap.debug_variables);
-                        ushort[] variables = Modbus.ReadHoldingRegisters(slave_id, 1000, no_vars);
+                        ushort[] variables = Modbus.ReadHoldingRegisters(slave_id, Mapa.Mapa.HR_VARIABLES, no_vars);
 
                         foreach (var v in dlgScript.dlgVariablesMap.debug_variables)
                         {
@@ -1459,7 +1459,7 @@ namespace Configuracion
                 Modbus.WriteMultipleRegisters(slave_id, (ushort)HoldingRegisters.TIME, date_time_out);
                 dlgHome.set_time = false;
             }
-            ushort[] res = Modbus.ReadInputRegisters(slave_id, 8, 46);
+            ushort[] res = Modbus.ReadInputRegisters(slave_id, Mapa.Mapa.IR_FIRMWARE_VERSION, 46);
             int model = res[3];
             if (model == 0)
             {
@@ -1515,13 +1515,13 @@ namespace Configuracion
             DateTime temp = new DateTime(res[45], res[44], res[43], res[40], res[41], res[42]);
             dlgHome.date_time = temp.ToString();
 
-            res = Modbus.ReadInputRegisters(slave_id, 119, 12);
+            res = Modbus.ReadInputRegisters(slave_id, Mapa.Mapa.IR_LORA_DEVEUI, 12);
             dlgHome.lora_deveui = UshortToString(res, 0, false);
             dlgHome.lora_rssi = (short)res[9];
             dlgHome.lora_snr = (short)res[10];
             dlgHome.lora_status = (short)res[11];
 
-            res = Modbus.ReadHoldingRegisters(slave_id, 20261, 5);
+            res = Modbus.ReadHoldingRegisters(slave_id, Mapa.Mapa.HR_LORA_DEVADDR, 5);
             dlgHome.lora_devaddr = UshortToString(res, 0, false);
 
         }
@@ -1531,7 +1531,7 @@ namespace Configuracion
         /// </summary>
         public void ModbusReadSoftwareInfo()
         {
-            ushort[] res = Modbus.ReadHoldingRegisters(slave_id, 20226, 16);
+            ushort[] res = Modbus.ReadHoldingRegisters(slave_id, Mapa.Mapa.HR_SOFTWARE_INFO_TITLE, 16);
             configuration.info.title = UshortToString(res, 0, false);
             configuration.info.version = UshortToString(res, 8, false);
         }
@@ -1540,18 +1540,18 @@ namespace Configuracion
         /// </summary>
         public void ModbusReadCommunications()
         {
-            ushort[] res = Modbus.ReadHoldingRegisters(slave_id, 4000, 3);
+            ushort[] res = Modbus.ReadHoldingRegisters(slave_id, Mapa.Mapa.HR_SLAVE_ID, 3);
             configuration.modbus.slave_id = (byte)res[0];
             configuration.modbus.gateway = res[1];
             configuration.modbus.tcp_port = res[2];
 
-            res = Modbus.ReadHoldingRegisters(slave_id, 4004, 34);
+            res = Modbus.ReadHoldingRegisters(slave_id, Mapa.Mapa.HR_WIFI_AP_ENABLED, 34);
             configuration.wifi_ap.enabled = Convert.ToBoolean(res[0]);
             configuration.wifi_ap.ssid = UshortToString(res, 1, false);
             configuration.wifi_ap.password = UshortToString(res, 17, false);
             configuration.wifi_ap.hide_ssid = Convert.ToBoolean(res[33]);
 
-            res = Modbus.ReadHoldingRegisters(slave_id, 4039, 42);
+            res = Modbus.ReadHoldingRegisters(slave_id, Mapa.Mapa.HR_WIFI_STA_ENABLED, 42);
             configuration.wifi_sta.enabled = Convert.ToBoolean(res[0]);
             configuration.wifi_sta.ethernet = Convert.ToBoolean(res[1]);
             configuration.wifi_sta.ssid = UshortToString(res, 2, false);
@@ -1561,7 +1561,7 @@ namespace Configuracion
             configuration.wifi_sta.subnet = ConvertIPUshortToString(res, 38);
             configuration.wifi_sta.gateway = ConvertIPUshortToString(res, 40);
 
-            res = Modbus.ReadHoldingRegisters(slave_id, 5642, 4);
+            res = Modbus.ReadHoldingRegisters(slave_id, Mapa.Mapa.HR_SERIAL_EXT0_BAUD_RATE, 4);
             configuration.serial.baud_rate_0 = res[0];
             configuration.serial.parity_0 = res[1];
             configuration.serial.baud_rate_1 = res[2];
@@ -1572,7 +1572,7 @@ namespace Configuracion
         /// </summary>
         public void ModbusReadModem_BT_NTP()
         {
-            ushort[] res = Modbus.ReadHoldingRegisters(slave_id, 4082, 57);
+            ushort[] res = Modbus.ReadHoldingRegisters(slave_id, Mapa.Mapa.HR_MODEM_USE_DATA, 57);
             configuration.modem.use_data = Convert.ToBoolean(res[0]);
             configuration.modem.use_sms = Convert.ToBoolean(res[1]);
             configuration.modem.use_gps = Convert.ToBoolean(res[2]);
@@ -1585,13 +1585,13 @@ namespace Configuracion
             configuration.modem.lte_bands = res[54] + (res[55] << 16);
             configuration.modem.accept_connections = Convert.ToBoolean(res[56]);
 
-            res = Modbus.ReadHoldingRegisters(slave_id, 20211, 14);
+            res = Modbus.ReadHoldingRegisters(slave_id, Mapa.Mapa.HR_BT_ENABLED, 14);
             configuration.bluetooth.enabled = (byte)res[0];
             configuration.bluetooth.name = UshortToString(res, 1, false);
             configuration.bluetooth.pin = res[12] + ((uint)res[13] << 16);
             
             int n = 0;
-            res = Modbus.ReadHoldingRegisters(slave_id, 5624, 17);
+            res = Modbus.ReadHoldingRegisters(slave_id, Mapa.Mapa.HR_NTP_IFACE, 17);
             configuration.ntp.iface = Convert.ToByte(res[n++]);
             configuration.ntp.server = UshortToString(res, n, false);
             n += 15;
@@ -1603,7 +1603,7 @@ namespace Configuracion
         public void ModbusReadMQTT()
         {
             int length = 1482;
-            ushort[] res = Modbus.ReadHoldingRegisters(slave_id, 4140, (ushort)length);
+            ushort[] res = Modbus.ReadHoldingRegisters(slave_id, Mapa.Mapa.HR_MQTT_IFACE, (ushort)length);
             int n = 0;
             configuration.mqtt.iface = Convert.ToByte(res[n++]);
             configuration.mqtt.format = Convert.ToByte(res[n++]);
@@ -1631,7 +1631,7 @@ namespace Configuracion
         public void ModbusReadLora()
         {
             ushort length = 74;
-            ushort[] res = Modbus.ReadHoldingRegisters(slave_id, 20252, length);
+            ushort[] res = Modbus.ReadHoldingRegisters(slave_id, Mapa.Mapa.HR_LORA_PWR, length);
             int n = 0;
 
             configuration.lora.txpwr = Convert.ToByte(res[n++]);
@@ -1685,7 +1685,7 @@ namespace Configuracion
         /// </summary>
         public void ModbusReadIO()
         {
-            ushort[] res = Modbus.ReadHoldingRegisters(slave_id, 19851, 17);
+            ushort[] res = Modbus.ReadHoldingRegisters(slave_id, Mapa.Mapa.HR_IO_ANALOG_INPUTS_TYPE, 17);
             configuration.io.analog_inputs_type = res[0];
             configuration.io.debounce_input_0 = res[1];
             configuration.io.debounce_input_1 = res[2];
@@ -1709,7 +1709,7 @@ namespace Configuracion
         /// </summary>
         public void ModbusReadSMS()
         {
-            ushort[] res = Modbus.ReadHoldingRegisters(slave_id, 19869, 300);
+            ushort[] res = Modbus.ReadHoldingRegisters(slave_id, Mapa.Mapa.HR_SMS_MESSAGES, 300);
 
             string[] sms_messages = UshortToString(res, 0, true).Split((char)0);
             configuration.sms.messages.Clear();
@@ -1722,7 +1722,7 @@ namespace Configuracion
                 configuration.sms.messages.Add(m);
             }
 
-            res = Modbus.ReadHoldingRegisters(slave_id, 20169, 41);
+            res = Modbus.ReadHoldingRegisters(slave_id, Mapa.Mapa.HR_SMS_PHONES, 41);
             for (int i = 0; i < 5; i++) //each phone number has 8 registers
             {
                 configuration.sms.phones[i]= UshortToString(res, 8 * i, false);
@@ -1739,9 +1739,9 @@ namespace Configuracion
             {
                 strip_connection.Text = Properties.Resources.STRIP_APLICANDO;
             });
-            Modbus.WriteSingleRegister(slave_id, 82, 31286);
+            Modbus.WriteSingleRegister(slave_id, Mapa.Mapa.HR_PROTECTION, 31286);
             funcion();
-            Modbus.WriteSingleRegister(slave_id, 82, 0);
+            Modbus.WriteSingleRegister(slave_id, Mapa.Mapa.HR_PROTECTION, 0);
             this.Invoke((MethodInvoker)delegate
             {
                 strip_connection.Text = Properties.Resources.STRIP_CONECTADO;
@@ -1795,8 +1795,8 @@ namespace Configuracion
             ushort[] bytes = new ushort[16];
             StringToUshort(configuration.info.title).CopyTo(bytes, 0);
             StringToUshort(configuration.info.version).CopyTo(bytes, 8);
-            Modbus.WriteMultipleRegisters(slave_id, 20226, bytes);
-            Modbus.WriteSingleRegister(slave_id, 20242, 1);
+            Modbus.WriteMultipleRegisters(slave_id, Mapa.Mapa.HR_SOFTWARE_INFO_TITLE, bytes);
+            Modbus.WriteSingleRegister(slave_id, Mapa.Mapa.HR_SOFTWARE_INFO_APPLY_CHANGES, 1);
         }
 
         /// <summary>
@@ -1811,7 +1811,7 @@ namespace Configuracion
             Modbus.WriteMultipleRegisters(slave_id, (ushort)HoldingRegisters.MODBUS_SLAVE_ID, bytes);
             slave_id = configuration.modbus.slave_id;
             dlgHome.ChangeSlaveID(configuration.modbus.slave_id);
-            Modbus.WriteSingleRegister(slave_id, 4003, 1);
+            Modbus.WriteSingleRegister(slave_id, Mapa.Mapa.HR_MODBUS_APPLY_CHANGES, 1);
         }
 
         /// <summary>
@@ -1855,8 +1855,8 @@ namespace Configuracion
             bytes[1] = (ushort)configuration.serial.parity_0;
             bytes[2] = (ushort)configuration.serial.baud_rate_1;
             bytes[3] = (ushort)configuration.serial.parity_1;
-            Modbus.WriteMultipleRegisters(slave_id, 5642, bytes);
-            Modbus.WriteSingleRegister(slave_id, 5646, 1);
+            Modbus.WriteMultipleRegisters(slave_id, Mapa.Mapa.HR_SERIAL_EXT0_BAUD_RATE, bytes);
+            Modbus.WriteSingleRegister(slave_id, Mapa.Mapa.HR_SERIAL_APPLY_CHANGES, 1);
         }
 
         /// <summary>
@@ -1877,8 +1877,8 @@ namespace Configuracion
             bytes[54] = (ushort)(configuration.modem.lte_bands & 0xFFFF);
             bytes[55] = (ushort)((configuration.modem.lte_bands & 0xFFFF0000) >> 16);
             bytes[56] = Convert.ToUInt16(configuration.modem.accept_connections);
-            Modbus.WriteMultipleRegisters(slave_id, 4082, bytes);
-            Modbus.WriteSingleRegister(slave_id, 4139, 1);
+            Modbus.WriteMultipleRegisters(slave_id, Mapa.Mapa.HR_MODEM_USE_DATA, bytes);
+            Modbus.WriteSingleRegister(slave_id, Mapa.Mapa.HR_MODEM_APPLY_CHANGES, 1);
         }
 
         /// <summary>
@@ -1935,8 +1935,8 @@ namespace Configuracion
             StringToUshort(configuration.ntp.server).CopyTo(bytes, n);
             n += 15;
             bytes[n] = (ushort)configuration.ntp.timezone;
-            Modbus.WriteMultipleRegisters(slave_id, 5624, bytes);
-            Modbus.WriteSingleRegister(slave_id, 5641, 1);
+            Modbus.WriteMultipleRegisters(slave_id, Mapa.Mapa.HR_NTP_IFACE, bytes);
+            Modbus.WriteSingleRegister(slave_id, Mapa.Mapa.HR_NTP_APPLY_CHANGES, 1);
         }
         /// <summary>
         /// Writes the configuration data to the LORA tab of the Communications Page.
@@ -2039,7 +2039,7 @@ namespace Configuracion
                 ModbusWriteSlaves();
                 ModbusWriteQueries();
 
-                Modbus.WriteSingleRegister(slave_id, 19850, 1);
+                Modbus.WriteSingleRegister(slave_id, Mapa.Mapa.HR_SCRIPT_APPLY_CHANGES, 1);
             }
             catch (Exception ex)
             {
@@ -2218,14 +2218,14 @@ namespace Configuracion
             }
 
             ushort[] res = StringToUshort(data);
-            Modbus.WriteMultipleRegisters(slave_id, 19869, res);
+            Modbus.WriteMultipleRegisters(slave_id, Mapa.Mapa.HR_SMS_MESSAGES, res);
             for (int i = 0; i < 5; i++)
             {
                 res = StringToUshort(configuration.sms.phones[i]);
-                Modbus.WriteMultipleRegisters(slave_id, (ushort)(20169 + 8 * i), res);
+                Modbus.WriteMultipleRegisters(slave_id, (ushort)(Mapa.Mapa.HR_SMS_PHONES + 8 * i), res);
             }
-            Modbus.WriteSingleRegister(slave_id, 20209, (ushort)configuration.sms.incoming);
-            Modbus.WriteSingleRegister(slave_id, 20210, 1);
+            Modbus.WriteSingleRegister(slave_id, Mapa.Mapa.HR_SMS_INCOMING_PHONES, (ushort)configuration.sms.incoming);
+            Modbus.WriteSingleRegister(slave_id, Mapa.Mapa.HR_SMS_APPLY_CHANGES, 1);
         }
 
         /// <summary>
