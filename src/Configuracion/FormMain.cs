@@ -997,7 +997,7 @@ namespace Configuracion
                                 }
                             }
 
-                            if (dlgIO.ext_module_type[0] == 7)
+                            if (dlgIO.ext_module_type[0] == EXTENSION_MODULES.INPUTS)
                             {
                                 bool[] digital_inputs = Modbus.ReadInputs(slave_id, (ushort)DiscreteInputs.INPUT2, 3);
 
@@ -1005,7 +1005,7 @@ namespace Configuracion
                                 dlgIO.digital_inputs[9] = digital_inputs[1];
                                 dlgIO.digital_inputs[10] = digital_inputs[2];
                             }
-                            if (dlgIO.ext_module_type[1] == 7)
+                            if (dlgIO.ext_module_type[1] == EXTENSION_MODULES.INPUTS)
                             {
                                 bool[] digital_inputs = Modbus.ReadInputs(slave_id, (ushort)DiscreteInputs.INPUT3, 3);
                                 dlgIO.digital_inputs[11] = digital_inputs[0];
@@ -1034,7 +1034,7 @@ namespace Configuracion
                                 }
                             }
 
-                            if (dlgIO.ext_module_type[0] == 5)
+                            if (dlgIO.ext_module_type[0] == EXTENSION_MODULES.OUTPUTS)
                             {
                                 bool[] b_coils = Modbus.ReadCoils(slave_id, (ushort)DiscreteOutputs.OUTPUT2, 3);
                                 coils[8] = b_coils[0];
@@ -1047,7 +1047,7 @@ namespace Configuracion
                                 coils[8] = b_coils[0];
                                 coils[9] = b_coils[1];
                             }
-                            if (dlgIO.ext_module_type[1] == 5)
+                            if (dlgIO.ext_module_type[1] == EXTENSION_MODULES.OUTPUTS)
                             {
                                 bool[] b_coils = Modbus.ReadCoils(slave_id, (ushort)DiscreteOutputs.OUTPUT3, 3);
                                 coils[11] = b_coils[0];

@@ -343,7 +343,7 @@ namespace Configuracion
                 {
                     wifi_info = Configuracion.Properties.Resources.LAN_WiFi_connecting;
                 }
-                else if (wifi_status == 3)
+                else if (wifi_status == WIFI_STATUS.WIFI_CONNECTED)
                 {
                     wifi_info = Configuracion.Properties.Resources.LAN_WiFi_connected;
                 }
