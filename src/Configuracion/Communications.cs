@@ -28,7 +28,7 @@ namespace Configuracion
         public int modem_model;
 
         // NTP interface codes by combo index; the MQTT combo uses the first three.
-        static readonly byte[] ntp_ifaces = { 0, 1, 2, 8 };
+        static readonly byte[] ntp_ifaces = { Mapa.Mapa.IFACE_NONE, Mapa.Mapa.IFACE_WIFI, Mapa.Mapa.IFACE_MODEM, Mapa.Mapa.IFACE_MQTT };
         bool online;
         bool modem_external;
 
