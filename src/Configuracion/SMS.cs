@@ -42,7 +42,7 @@ namespace Configuracion
 
         public void ConfigToUI_SMS()
         {
-            // Annotation: Load messages
+            // Load messages
             int id = 0;
             grid_messages.Rows.Clear();
             // Rows are numbered from 0 in list order.
@@ -57,7 +57,7 @@ namespace Configuracion
             }
             UpdateAvailableCharacters();
 
-            // Annotation: Load  phones
+            // Load phones
             for (int i = 0; i < 5; i++)
             {
                 text_phones[i].Text = FormMain.configuration.sms.phones[i];
@@ -74,12 +74,12 @@ namespace Configuracion
 
         public bool UIToConfig_SMS(bool alerts)
         {
-            // Annotation: Save actions
+            // Save actions
             if (UpdateAvailableCharacters() < 0)
             {
                 if (alerts)
                 {
-                    // Annotation: Characters exceeded the maximum allowed
+                    // Characters exceeded the maximum allowed
                     MessageBox.Show(Resources.Sms_characters_exceeded, Resources.Global_error, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
                 return false;
@@ -96,7 +96,7 @@ namespace Configuracion
                 FormMain.configuration.sms.messages.Add(row.Cells[2].Value.ToString());
             }
 
-            // Annotation: Save phones
+            // Save phones
             FormMain.configuration.sms.incoming = 0;
             for (int i = 0; i < 5; i++)
             {
