@@ -595,7 +595,7 @@ namespace Configuracion
                 {
                     //set url and sent command for new firmware
                     Modbus.WriteMultipleRegisters(slave_id, Mapa.Mapa.HR_OTA_DATA, ip_address);
-                    Modbus.WriteSingleRegister(slave_id, Mapa.Mapa.HR_OTA_CONTROL, 101);
+                    Modbus.WriteSingleRegister(slave_id, Mapa.Mapa.HR_OTA_CONTROL, Mapa.Mapa.OTA_SOURCE_URL_WIFI);
 
                 }
 
@@ -793,7 +793,7 @@ namespace Configuracion
                                         else
                                         {
                                             //RTU USER/PASSWORD SET
-                                            Modbus.WriteSingleRegister(slave_id, Mapa.Mapa.HR_PROTECTION, 31286);
+                                            Modbus.WriteSingleRegister(slave_id, Mapa.Mapa.HR_PROTECTION, Mapa.Mapa.MODBUS_CONFIG_UNPROTECTED_CONSTANT);
                                             ushort[] byte_login = new ushort[9];
                                             StringToUshort(login).CopyTo(byte_login, 0);
                                             byte_login[8] = 1;
@@ -1167,7 +1167,7 @@ namespace Configuracion
                             }
                             else if (dlgScript.toggle_execution) //RUN/STOP
                             {
-                                Modbus.WriteSingleRegister(slave_id, Mapa.Mapa.HR_PROTECTION, 31286);
+                                Modbus.WriteSingleRegister(slave_id, Mapa.Mapa.HR_PROTECTION, Mapa.Mapa.MODBUS_CONFIG_UNPROTECTED_CONSTANT);
                                 if (dlgScript.is_running)
                                 {
                                     Modbus.WriteSingleRegister(slave_id, (ushort)HoldingRegisters.SCRIPT_EXECUTION, 0);
@@ -1739,7 +1739,7 @@ namespace Configuracion
             {
                 strip_connection.Text = Properties.Resources.STRIP_APLICANDO;
             });
-            Modbus.WriteSingleRegister(slave_id, Mapa.Mapa.HR_PROTECTION, 31286);
+            Modbus.WriteSingleRegister(slave_id, Mapa.Mapa.HR_PROTECTION, Mapa.Mapa.MODBUS_CONFIG_UNPROTECTED_CONSTANT);
             funcion();
             Modbus.WriteSingleRegister(slave_id, Mapa.Mapa.HR_PROTECTION, 0);
             this.Invoke((MethodInvoker)delegate

@@ -33,7 +33,7 @@ namespace Configuracion
         public IO()
         {
             InitializeComponent();
-            // The item index is the LED_CONFIG_* code (OFF 0 ... LORA 6).
+            // The item index is the LED configuration code stored in the controller (off 0 ... LoRa 6).
             string[] leds = { Resources.Global_led_off, Resources.Global_led_on, Resources.Global_led_wifi, Resources.Global_led_modem, Resources.Global_led_mqtt, Resources.Global_led_script, Resources.Global_led_lora };
             combo_green_led.Items.AddRange(leds);
             combo_red_led.Items.AddRange(leds);
