@@ -1512,8 +1512,7 @@ namespace Configuracion
             dlgHome.modem_model = res[39];
             dlgCommunications.modem_model = dlgHome.modem_model;
 
-            DateTime temp = new DateTime(res[45], res[44], res[43], res[40], res[41], res[42]);
-            dlgHome.date_time = temp.ToString();
+            dlgHome.date_time = new DateTime(res[45], res[44], res[43], res[40], res[41], res[42]).ToString();
 
             res = Modbus.ReadInputRegisters(slave_id, Mapa.Mapa.IR_LORA_DEVEUI, 12);
             dlgHome.lora_deveui = UshortToString(res, 0, false);
